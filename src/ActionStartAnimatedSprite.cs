@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ActionStartAnimatedSprite : Action {
+    public AnimatedSprite animatedSprite;
+
+    public override void perform() {
+        animatedSprite.startFX();
+    }
+}

@@ -1,0 +1,8 @@
+/*
+ * A GameElement subclass that adds no members of its own.
+ */
+using UnityEngine;
+
+public class Ball : GameElement {
+
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class ComboController : Controller {
+
+	public int comboCounter;
+
+	public int minCombo = 5;
+	
+	public float endComboTime = 3;
+	private float currentTime;
+	
+	public override void init(){
+		
+	}
+	
+	public override void update(){
+		if(comboCounter == 0){
+			return;
+		}
+		
+		if(currentTime < Time.timeSinceLevelLoad){
+			onFail();
+		}
+	}
+	
+	public override void reset(){
+		comboCounter = 0;
+	}
+	
+	public void onFail(){
+		comboCounter = 0;
+	}
+	
+	public void addCoins(int amount){
+		comboCounter += amount;
+		currentTime = Time.timeSinceLevelLoad + endComboTime;
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DeathGUIController : GUIController 
+{	
+	void Start() 
+	{		
+	}
+
+	
+	void Update() 
+	{
+		
+	}
+
+}

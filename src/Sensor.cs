@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Sensor : GameElement {
+	
+	public int blockSize = 3;
+}

@@ -1,0 +1,11 @@
+/*
+ * A concrete Touchable with no behaviour beyond what it inherits.
+ */
+using UnityEngine;
+
+public class TouchableSimple : Touchable
+{
+public TouchableSimple ()
+{
+}
+}
