@@ -9,7 +9,7 @@ public class ActionTesterPlayVisualFX : Action {
     public override void perform() {
         Vector3 position = transform.position;
         position.z = 0;
-        visualFXController.play(visualFXName, position, transform.rotation, false);
+        visualFXController.play(visualFXName, position, transform.rotation);
     }
 
 

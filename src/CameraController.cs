@@ -36,7 +36,7 @@ public class CameraController : GameElement {
 			float newY = camera.transform.position.y;
 			if(checkTile()) {
 				if(tile != null) {
-					if(tile.type == Tile.Type.NORMAL) {
+					if(tile.type == Tile.Type.FLOOR) {
 						newY = tile.transform.position.y + offset.y;
 					} else if(tile.type == Tile.Type.RAMP1) {
 						newY = tile.transform.position.y + offset.y + 0.6f * (charController.transform.position.z - tile.transform.position.z + 5);

@@ -35,7 +35,7 @@ public class CharSelectorGUIController : GUIController
 		hideNotEnoughtMoney();
 	}
 
-	public void enter(CharController.CharacterType charType = CharController.CharacterType.DEFAULT) 
+	public void enter(CharController.CharacterType charType = CharController.CharacterType.MARK) 
 	{
 		characterSelector.enter(charType);
 		hideNotEnoughtMoney();

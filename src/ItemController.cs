@@ -35,7 +35,7 @@ public class ItemController : Controller
 	
 	#endregion // PRIVATE_STUFF
 	
-	public bool createItem(ItemController.Type type, Tile tile, Coin.CoinSize coinSize = Coin.CoinSize.LARGE)
+	public bool createItem(ItemController.Type type, Tile tile, Coin.CoinSize coinSize = Coin.CoinSize.BIG)
 	{
 		if(tile == null || tile.type == Tile.Type.COUNT) return false;
 		
@@ -170,7 +170,7 @@ public class ItemController : Controller
 			{
 				pos = tile.transform.position + Vector3.up * pathHeight * 4;					
 			}				
-			else if(tile.type == Tile.Type.DEFAULT)
+			else if(tile.type == Tile.Type.FLOOR)
 			{
 				pos = tile.transform.position + Vector3.up * pathHeight;					
 			}
@@ -207,7 +207,7 @@ public class ItemController : Controller
 	{
 		if(type == ItemController.Type.COIN)
 		{
-			if(tile.type == Tile.Type.DEFAULT || tile.prevTile.type == Tile.Type.DEFAULT || tile.nextTile.type == Tile.Type.DEFAULT)
+			if(tile.type == Tile.Type.FLOOR || tile.prevTile.type == Tile.Type.FLOOR || tile.nextTile.type == Tile.Type.FLOOR)
 			{	
 				createItem(Type.COIN, tile, Coin.CoinSize.SMALL);
 				createItem(Type.COIN, tile.prevTile, Coin.CoinSize.SMALL);
@@ -229,7 +229,7 @@ public class ItemController : Controller
 	
 	private bool checkChestLocation(ItemController.Type type, Tile tile)
 	{
-		if(tile.type == Tile.Type.DEFAULT) return true;
+		if(tile.type == Tile.Type.FLOOR) return true;
 			
 		return false;
 	}

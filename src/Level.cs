@@ -248,7 +248,7 @@ public class Level : GameElement
 		// Creates Triggers
 		for(int i = 0; i < pathData.triggers.Count; i++)
 		{
-			if(pathData.triggers[i].type == LevelTrigger.triggerType.TUTO)
+			if(pathData.triggers[i].type == LevelTrigger.triggerType.TUTORIAL)
 			{
 				TileLocation l = pathData.triggers[i].location;
 				GameObject c = PoolController.Instance.getInstanceByName("GamePlay", "TutoLevelTrigger", ActionSensorTriggerList.transform, new Vector3(0.0f, (l.y+height) * Level.floorHeight, (l.z + index) * Level.tileLenght));

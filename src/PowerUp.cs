@@ -9,7 +9,7 @@ public class PowerUp : GameElement {
 		MAGNET,
 		FILLER,
 		SPEED,
-		COUNT
+		COUNT, COIN, SUPERCOIN
 	}
 
 	public override void reset() {

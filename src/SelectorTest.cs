@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public delegate void FadeCallback();
 
 public class SelectorTest : MonoBehaviour {
 

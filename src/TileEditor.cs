@@ -193,7 +193,7 @@ public class TileEditor : GameElement {
 	}
 
 	private void relocate(){
-		Vector3 targetPos = new Vector3(location.x * level.blockGridSizeX - level.blockGridSizeX, location.y * level.blockGridSizeY, location.z * level.blockGridSizeZ);
+		Vector3 targetPos = new Vector3(location.x * level.tileWidth - level.tileWidth, location.y * level.floorHeight, location.z * level.tileLenght);
 		transform.position = targetPos;
 	}
 

@@ -3,7 +3,7 @@
  */
 using UnityEngine;
 
-public class TouchableSimple : Touchable
+public class TouchableSimple : FastToucheable
 {
 public TouchableSimple ()
 {
