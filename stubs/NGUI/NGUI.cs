@@ -1,7 +1,7 @@
 /*
  * A plain stand-in for the NGUI widgets (stubs/NGUI), written for this project from how its
  * scripts use them; it is not NGUI's code. Widgets keep their alpha and text; a panel's widgets
- * are the widgets below it; Localization keeps the current language and, with no language file
+ * are the active widgets below it; Localization keeps the current language and, with no language file
  * loaded, gives each key as its text.
  */
 using System.Collections.Generic;
@@ -43,7 +43,7 @@ public class UITexture : UIWidget
 
 public class UIPanel : MonoBehaviour
 {
-	public BetterList<UIWidget> widgets { get { return new BetterList<UIWidget>(GetComponentsInChildren<UIWidget>(true)); } }
+	public BetterList<UIWidget> widgets { get { return new BetterList<UIWidget>(GetComponentsInChildren<UIWidget>()); } }
 }
 
 public class UIInput : MonoBehaviour

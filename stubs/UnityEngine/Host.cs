@@ -16,6 +16,7 @@ namespace UnityEngine
 	public static class Host
 	{
 		static readonly List<GameObject> scene = new List<GameObject>();
+		static readonly List<Component> live = new List<Component>();
 		static readonly HashSet<Component> awoken = new HashSet<Component>();
 		static readonly HashSet<Component> started = new HashSet<Component>();
 		static readonly List<Object> destroyQueue = new List<Object>();
@@ -37,6 +38,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in scene.ToArray()) destroyTree(go);
 			scene.Clear();
+			live.Clear();
 			awoken.Clear();
 			started.Clear();
 			destroyQueue.Clear();
@@ -92,8 +94,8 @@ namespace UnityEngine
 		public static List<T> all<T>()
 		{
 			List<T> found = new List<T>();
-			foreach (GameObject go in scene.ToArray())
-				if (go.activeInHierarchy) found.AddRange(go.GetComponents<T>());
+			foreach (Component c in live)
+				if (c is T && c.owner.activeInHierarchy) found.Add((T)(object)c);
 			return found;
 		}
 
@@ -110,9 +112,9 @@ namespace UnityEngine
 			scene.Add(go);
 		}
 
-		internal static void unregister(GameObject go)
+		internal static void register(Component c)
 		{
-			scene.Remove(go);
+			if (!c.owner.isAsset) live.Add(c);
 		}
 
 		internal static void added(Component c)
@@ -160,7 +162,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>The method of that name, private or public, on the most derived class first.</summary>
-		internal static MethodInfo findMethod(Type type, string name, int argCount)
+		public static MethodInfo findMethod(Type type, string name, int argCount)
 		{
 			string key = type.FullName + "." + name + "/" + argCount;
 			MethodInfo found;
@@ -219,6 +221,7 @@ namespace UnityEngine
 			{
 				t.gameObject.isAsset = true;
 				scene.Remove(t.gameObject);
+				foreach (Component c in t.gameObject.components) live.Remove(c);
 			}
 		}
 
@@ -236,6 +239,7 @@ namespace UnityEngine
 				Component c = (Component)o;
 				if (c is Transform) { destroyTree(c.gameObject); return; }
 				c.gameObject.components.Remove(c);
+				live.Remove(c);
 				c.destroyed = true;
 			}
 			else o.destroyed = true;
@@ -249,7 +253,11 @@ namespace UnityEngine
 			foreach (Transform t in go.transform.selfAndDescendants())
 			{
 				t.gameObject.destroyed = true;
-				foreach (Component c in t.gameObject.components) c.destroyed = true;
+				foreach (Component c in t.gameObject.components)
+				{
+					c.destroyed = true;
+					live.Remove(c);
+				}
 				scene.Remove(t.gameObject);
 			}
 		}

@@ -112,6 +112,7 @@ namespace UnityEngine
 			transformComponent.owner = this;
 			components.Add(transformComponent);
 			Host.register(this);
+			Host.register(transformComponent);
 		}
 
 		public GameObject(string name, params Type[] types) : this(name)
@@ -172,6 +173,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.owner = this;
 			components.Add(c);
+			Host.register(c);
 			return c;
 		}
 

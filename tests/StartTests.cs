@@ -1,0 +1,45 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void theStartGoesFromTheIntroToTheMainMenu()
+	{
+		Game.start();
+		Game.run("frames 30");
+		Assert.True(Game.visible("Title"));
+		Assert.False(Game.visible("PlayButton"));
+		Game.run("frames 270");
+		Assert.False(Game.visible("Title"));
+		Assert.True(Game.visible("PlayButton"));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void aRunMovesTheRunnerForwardAndRecyclesTheCourse()
+	{
+		Game.start();
+		Game.run("frames 300", "click MainMenuGUI onPlay", "frames 150");
+		int meters = Game.player.meters;
+		Game.run("frames 300");
+		Assert.Equal(CharController.State.RUNNING, Game.runner.state);
+		Assert.True(Game.player.meters > meters + 100);
+		Assert.Equal(Game.player.meters.ToString(), Game.label("IngameMeters").text);
+		Assert.True(GameController.Instance.level.firstTile.location.z > 0);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void aRunLeftAloneEndsInTheSessionEndWithItsScoreShownAndSaved()
+	{
+		Game.start();
+		Game.run("frames 300", "click MainMenuGUI onPlay", "frames 3000");
+		int score = Game.player.score;
+		Assert.True(score > 0);
+		Assert.True(Game.visible("Score"));
+		Assert.Equal(api.getNumberSeparation(score), Game.label("Score").text);
+		Assert.Equal(score.ToString(), Game.saved("maxScore"));
+		Assert.Empty(Host.errors);
+	}
+}
