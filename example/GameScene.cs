@@ -59,6 +59,10 @@ public static class GameScene
 		add<Rigidbody>(ball);
 		box(ball, Vector3.zero, Vector3.one, false, "Ball");
 
+		GameObject door = obj("Door", null, new Vector3(-4, 0, 100));
+		box(door, new Vector3(0, 2, 0), new Vector3(4, 4, 1), true, "Item");
+		add<Door>(door).mr = mesh("Mesh", door.transform).GetComponent<MeshRenderer>();
+
 		GameObject levelObject = obj("Level");
 		Level level = add<Level>(levelObject, l =>
 		{
@@ -159,6 +163,7 @@ public static class GameScene
 			c.kietMaterial = meshes[2].renderer.material;
 			c.fenzyMaterial = meshes[3].renderer.material;
 			c.initSpeed = 2;
+			c.kickDelay = 0.5f;
 		});
 	}
 
@@ -190,6 +195,17 @@ public static class GameScene
 		panelTransform = panel(name.Replace("GUI", "Panel"), go.transform, out p).transform;
 		controller.panel = p;
 		return controller;
+	}
+
+	/// <summary>
+	/// A tutorial hint: shown and hidden by TutorialGUIController, never faded, so that a fade-out
+	/// left running at a session end cannot hide it when the next tutorial shows it.
+	/// </summary>
+	static GameObject hint(string name, Transform parent, string text)
+	{
+		UILabel l = add<UILabel>(obj(name, parent));
+		l.text = text;
+		return l.gameObject;
 	}
 
 	static GUIControllers gui(Transform parent, Localization localization)
@@ -239,13 +255,14 @@ public static class GameScene
 		options.actionToggleTutoTexture = add<ActionToggleTutoTexture>(options.gameObject, a => { a.target = options.tuto; a.tex1 = tutoOff; a.tex2 = tutoOn; });
 
 		TutorialGUIController tutorial = gui.tutorialGUIController = screen<TutorialGUIController>("TutorialGUI", root, out p);
-		tutorial.slide = label("SlideHint", p, "SWIPE UP TO JUMP").gameObject;
-		tutorial.tilt = label("TiltHint", p, "TILT TO STEER").gameObject;
-		tutorial.touch = label("TouchHint", p, "TAP TO KICK").gameObject;
+		tutorial.slide = hint("SlideHint", p, "SWIPE UP TO JUMP");
+		tutorial.tilt = hint("TiltHint", p, "TILT TO STEER");
+		tutorial.touch = hint("TouchHint", p, "TAP TO KICK");
 		tutorial.slide.active = tutorial.tilt.active = tutorial.touch.active = false;
 
 		SessionEndGUIController end = gui.sessionEndGUIController = screen<SessionEndGUIController>("SessionEndGUI", root, out p);
 		end.localization = localization;
+		end.url = System.Environment.GetEnvironmentVariable("RANKING_URL") ?? end.url;
 		end.scoreLabel = label("Score", p);
 		end.scoreLabelSpinner = add<NumberSpinner>(end.scoreLabel.gameObject, s => s.useNumberPuntuation = true);
 		end.highestScoreLabel = label("BestScore", p);
@@ -424,7 +441,7 @@ public static class GameScene
 		prefab("PowerUps/SpeedParticles", speedParticles);
 		prefab("PowerUps/SpeedTrail", mesh("SpeedTrail", null));
 		GameObject filler = obj("Filler");
-		add<Filler>(filler);
+		add<Filler>(filler).interval = 0.015f;
 		prefab("PowerUps/Filler", filler);
 		GameObject coinParticles = obj("CoinParticles");
 		add<ParticleSystem>(coinParticles);
@@ -432,7 +449,7 @@ public static class GameScene
 		GameObject magnet = obj("Magnet");
 		box(magnet, new Vector3(0, 2, 5), new Vector3(14, 10, 30), true, "Magnet");
 		GameObject magnetParticles = obj("Particles", magnet.transform);
-		add<Magnet>(magnet).particleSystem = add<ParticleSystem>(magnetParticles);
+		add<Magnet>(magnet, m => { m.particleSystem = add<ParticleSystem>(magnetParticles); m.duration = 5; });
 		prefab("PowerUps/Magnet", magnet);
 
 		foreach (string name in new[] { "FallFX", "PowerUpCrash" })

@@ -22,7 +22,13 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		if (args.Length > 0 && args[0] == "editor") EditorScene.build();
-		else GameScene.build();
+		else
+		{
+			// The ranking service the session end posts to: RANKING_URL, else the replacement started here.
+			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("RANKING_URL")))
+				Environment.SetEnvironmentVariable("RANKING_URL", new RankingServer(0, Console.WriteLine).url);
+			GameScene.build();
+		}
 		string line;
 		while ((line = Console.ReadLine()) != null) Commands.run(line);
 		return 0;

@@ -4,6 +4,6 @@ public class ActionStartAnimatedSprite : Action {
     public AnimatedSprite animatedSprite;
 
     public override void perform() {
-        animatedSprite.startFX();
+        animatedSprite.OnFXStart();
     }
 }

@@ -451,11 +451,11 @@ public class CharController : Controller
 	
 	private void checkState()
 	{
-		// lastState stays INTRO until the next setState, so speed is held at 27 on every step
-		// after the intro until the runner jumps, falls or kicks.
+		// Only the first step after the intro sets the speed to 27: lastState then leaves INTRO.
 		if (lastState == State.INTRO && state == State.RUNNING)
 		{
 			speed = 27;
+			lastState = state;
 		}
 		
 		switch(state)

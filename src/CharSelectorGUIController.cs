@@ -95,7 +95,7 @@ public class CharSelectorGUIController : GUIController
 
 	public void onSpinCoins() 
 	{
-		earnedCoinsNumberSpinner.onPlayNumberSpinner(GameDataController.Instance.Coins, - CharacterSelector.CHARACTER_UNLOCK_PRICE);
+		earnedCoinsNumberSpinner.onPlayNumberSpinner(GameDataController.Instance.Coins + CharacterSelector.CHARACTER_UNLOCK_PRICE, - CharacterSelector.CHARACTER_UNLOCK_PRICE);
 		Debug.Log("Spin Conis");
 	}
 

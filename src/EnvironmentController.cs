@@ -135,7 +135,7 @@ public class EnvironmentController : Controller
 		lastWall = g;
 		EnvWall wall = g.GetComponent<EnvWall>();
 		// Each wall takes the stage's current material at spawn time.
-		wall.meshMaterial = GameController.Instance.stageController.currentWallMaterial;
+		wall.mesh.renderer.material = wall.meshMaterial = GameController.Instance.stageController.currentWallMaterial;
 		walls.Enqueue (wall);
 		wallCount ++;
 	}

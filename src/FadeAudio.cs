@@ -1,6 +1,6 @@
 /*
- * Computes a fade level over time. start sets the direction and duration and switches to RUNNING.
- * Each Update while running adds the frame time and sets volume on a linear ramp between 0 and
+ * Fades this object's audio source. start sets the direction and duration and switches to RUNNING.
+ * Each Update while running adds the frame time and sets the volume on a linear ramp between 0 and
  * maxFade, returning to IDLE once fadeTime has passed.
  */
 using UnityEngine;
@@ -83,7 +83,7 @@ public class FadeAudio : MonoBehaviour
 		{
 			volume = maxFade - currentTime/fadeTime*maxFade;
 		}
-		
+		audio.volume = volume;
 	}
 	
 }

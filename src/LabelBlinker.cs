@@ -66,8 +66,8 @@ public class LabelBlinker : MonoBehaviour {
 		changingNumber = Equations.ChangeFloat(currentTime, startNumber, change, transitionDuration, easeType);
 		if(state == State.FADING_UP)
 		{
-			// Fading up adds the eased value to fadeAmount, while fading down subtracts it from 1.
-			label.alpha = fadeAmount+changingNumber;
+			// Fading up adds the eased value to 1 - fadeAmount, while fading down subtracts it from 1.
+			label.alpha = 1-fadeAmount+changingNumber;
 		}
 		else if(state == State.FADING_DOWN)
 		{

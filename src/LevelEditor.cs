@@ -203,6 +203,7 @@ public class LevelEditor : GameElement {
 		TileEditor t = gObj.AddComponent("TileEditor") as TileEditor;      
 		t.level = this;
 		t.init(x,y,z,type,itemType,coinSize,triggerType);
+		if(firstTile == null) firstTile = t;
 		tiles.Add(t);
 		lastTile = t;			
 	}

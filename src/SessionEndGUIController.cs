@@ -48,6 +48,7 @@ public class SessionEndGUIController : GUIController {
 	public string emailBody1 = "Hola ";
 	public string emailBody2 = " Este correo esta enviando tu puntuación y tu nick al ranking. Solo podras enviarlo cada vez que superes tu mejor puntuacion. No modifiques ningun texto de este mail o sera invalidado y no aparecera en el ranking. Y recuerda Sendokai";
 	public string emailRankingEN = "ranking.en@contest.example";
+	public string url = "https://ranking.example/games/runner/ranking_mail_sender/mail_competition.php";
 
 	public State state = State.IDLE;
 
@@ -194,7 +195,6 @@ public class SessionEndGUIController : GUIController {
 					sendInfoErrorInputWeb.active = false;
 
 					PlayerController cPlayer = GameController.Instance.playerController;
-					string url = "https://ranking.example/games/runner/ranking_mail_sender/mail_competition.php";
 					WWWForm form = new WWWForm();
 					form.AddField("childName", webNameInputField.text);
 					form.AddField("childPoints", cPlayer.score);

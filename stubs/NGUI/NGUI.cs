@@ -1,8 +1,8 @@
 /*
  * A plain stand-in for the NGUI widgets (stubs/NGUI), written for this project from how its
- * scripts use them; it is not NGUI's code. Widgets keep their alpha and text; a panel's widgets
- * are the active widgets below it; Localization keeps the current language and, with no language file
- * loaded, gives each key as its text.
+ * scripts use them; it is not NGUI's code. Widgets keep their alpha and text; an input adds what
+ * is typed (OnInput); a panel's widgets are the active widgets below it; Localization keeps the
+ * current language and, with no language file loaded, gives each key as its text.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -49,6 +49,12 @@ public class UIPanel : MonoBehaviour
 public class UIInput : MonoBehaviour
 {
 	public string text = "";
+
+	/// <summary>What the player types into the input, as NGUI's UICamera sends it.</summary>
+	void OnInput(string input)
+	{
+		text += input;
+	}
 }
 
 public class UIAnchor : MonoBehaviour

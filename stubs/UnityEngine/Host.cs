@@ -151,12 +151,16 @@ namespace UnityEngine
 			}
 		}
 
+		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+
 		internal static Type findType(string name)
 		{
+			Type found;
+			if (types.TryGetValue(name, out found)) return found;
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type t = a.GetTypes().FirstOrDefault(x => x.Name == name && typeof(Component).IsAssignableFrom(x));
-				if (t != null) return t;
+				if (t != null) return types[name] = t;
 			}
 			throw new ArgumentException("No component class named " + name);
 		}

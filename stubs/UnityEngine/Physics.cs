@@ -4,7 +4,8 @@
  * its velocity (gravity added where useGravity and not isKinematic); box colliders are axis-aligned
  * (rotation ignored); a pair of colliders sends OnTriggerEnter once, when they start to overlap, if
  * one is a trigger and one belongs to a rigidbody; raycasts hit non-trigger boxes on the layers
- * asked, and a ray that starts inside a box does not hit it. No collision response, no slopes.
+ * asked, and a ray that starts inside a box does not hit it. The only collision response: a body
+ * coming down onto a box without a rigidbody rests on its top. No slopes.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -51,13 +52,15 @@ namespace UnityEngine
 
 		internal static void step(float dt)
 		{
+			List<Collider> all = colliders();
+			List<Collider> floors = all.Where(c => !c.isTrigger && c.attachedRigidbody == null).ToList();
 			foreach (Rigidbody body in Host.all<Rigidbody>())
 			{
 				if (body.isKinematic) continue;
 				if (body.useGravity) body.velocity += gravity * dt;
 				body.transform.position += body.velocity * dt;
+				rest(body, body.velocity.y * dt, floors);
 			}
-			List<Collider> all = colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			foreach (Collider a in all)
 			{
@@ -81,6 +84,24 @@ namespace UnityEngine
 			}
 			touching.Clear();
 			touching.UnionWith(now);
+		}
+
+		/// <summary>The least collision response: a body that comes down onto a box without a rigidbody rests on its top.</summary>
+		static void rest(Rigidbody body, float dy, List<Collider> floors)
+		{
+			foreach (Collider c in body.GetComponentsInChildren<Collider>())
+			{
+				if (c.isTrigger || !c.enabled || c.attachedRigidbody != body) continue;
+				foreach (Collider floor in floors)
+				{
+					Bounds a = c.bounds, b = floor.bounds;
+					float top = b.max.y;
+					if (a.min.y >= top || a.min.y - dy < top - 1e-4f) continue;
+					if (a.max.x <= b.min.x || a.min.x >= b.max.x || a.max.z <= b.min.z || a.min.z >= b.max.z) continue;
+					body.transform.position += new Vector3(0, top - a.min.y, 0);
+					if (body.velocity.y < 0) body.velocity.y = 0;
+				}
+			}
 		}
 
 		static void enter(Collider self, Collider other)
