@@ -103,4 +103,24 @@ public static class Build
 			a.maxFade = 1;
 		});
 	}
+
+	/// <summary>The coin prefab, GamePlay/Coin, with what Coin's Start and setCoinSize need.</summary>
+	public static GameObject coin()
+	{
+		GameObject coin = obj("Coin");
+		box(coin, Vector3.zero, new Vector3(2, 2, 2), true, "Item");
+		GameObject coinMesh = mesh("Mesh", coin.transform);
+		add<Coin>(coin, c =>
+		{
+			c.mesh = coinMesh;
+			c.meshRenderer = coinMesh.renderer;
+			c.meshFilter = coinMesh.GetComponent<MeshFilter>();
+			c.yellowCoinMaterial = material("YellowCoin");
+			c.redCoinMaterial = material("RedCoin");
+			c.blueCoinMaterial = material("BlueCoin");
+			c.smallMesh = new Mesh { name = "SmallCoin" };
+			c.bigMesh = new Mesh { name = "BigCoin" };
+		});
+		return prefab("GamePlay/Coin", coin);
+	}
 }

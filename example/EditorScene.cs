@@ -26,20 +26,7 @@ public static class EditorScene
 		foreach (string name in new[] { "Floor", "Ramp1", "Ramp2", "Hole", "Random" })
 			prefab("PrimeTiles/" + name, mesh(name, null));
 
-		GameObject coin = obj("Coin");
-		GameObject coinMesh = mesh("Mesh", coin.transform);
-		add<Coin>(coin, c =>
-		{
-			c.mesh = coinMesh;
-			c.meshRenderer = coinMesh.renderer;
-			c.meshFilter = coinMesh.GetComponent<MeshFilter>();
-			c.yellowCoinMaterial = material("YellowCoin");
-			c.redCoinMaterial = material("RedCoin");
-			c.blueCoinMaterial = material("BlueCoin");
-			c.smallMesh = new Mesh { name = "SmallCoin" };
-			c.bigMesh = new Mesh { name = "BigCoin" };
-		});
-		prefab("GamePlay/Coin", coin);
+		coin();
 		foreach (string name in new[] { "Filler", "Speed", "Magnet", "LevelEditorTrigger" })
 			prefab("GamePlay/" + name, mesh(name, null));
 	}

@@ -403,21 +403,7 @@ public static class GameScene
 		box(sensor, Vector3.zero, new Vector3(12, 30, 1), true, "Sensor");
 		prefab("PrimeTiles/Sensor", sensor);
 
-		GameObject coin = obj("Coin");
-		box(coin, Vector3.zero, new Vector3(2, 2, 2), true, "Item");
-		GameObject coinMesh = mesh("Mesh", coin.transform);
-		add<Coin>(coin, c =>
-		{
-			c.mesh = coinMesh;
-			c.meshRenderer = coinMesh.renderer;
-			c.meshFilter = coinMesh.GetComponent<MeshFilter>();
-			c.yellowCoinMaterial = material("YellowCoin");
-			c.redCoinMaterial = material("RedCoin");
-			c.blueCoinMaterial = material("BlueCoin");
-			c.smallMesh = new Mesh { name = "SmallCoin" };
-			c.bigMesh = new Mesh { name = "BigCoin" };
-		});
-		prefab("GamePlay/Coin", coin);
+		coin();
 		foreach (PowerUp.Type type in new[] { PowerUp.Type.FILLER, PowerUp.Type.MAGNET, PowerUp.Type.SPEED })
 		{
 			string name = type == PowerUp.Type.FILLER ? "Filler" : type == PowerUp.Type.MAGNET ? "Magnet" : "Speed";

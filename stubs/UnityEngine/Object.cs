@@ -323,6 +323,7 @@ namespace UnityEngine
 				if (value != null) value.children.Add(this);
 				position = p;
 				rotation = r;
+				if (value != null && value.owner.isAsset) Host.makeAsset(owner);
 				Host.activationChanged(owner);
 			}
 		}
