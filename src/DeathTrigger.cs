@@ -10,7 +10,7 @@ public class DeathTrigger : MonoBehaviour {
 	private void OnTriggerEnter(Collider collider) {
 		if(collider.tag == "Char") {
 			GameController.Instance.charController.isDying = true;
-		}
 		ApplicationController.Instance.timelineController.play("PreDeathTimeline", null);
+		}
 	}
 }

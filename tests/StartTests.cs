@@ -42,4 +42,17 @@ public class StartTests
 		Assert.Equal(score.ToString(), Game.saved("maxScore"));
 		Assert.Empty(Host.errors);
 	}
+
+	[Fact]
+	public void onlyTheRunnerFallingIntoTheLavaEndsTheRun()
+	{
+		Game.start();
+		Game.run("frames 300", "click MainMenuGUI onPlay", "frames 150");
+		GameObject ball = GameController.Instance.ballController.ball;
+		ball.transform.position = GameController.Instance.lavaController.lava.transform.position;
+		Game.run("frames 120");
+		Assert.Equal(CharController.State.RUNNING, Game.runner.state);
+		Assert.False(Game.visible("Score"));
+		Assert.Empty(Host.errors);
+	}
 }
