@@ -40,12 +40,6 @@ namespace UnityEngine
 			this.shader = shader;
 		}
 
-		public Material(Material source)
-		{
-			shader = source.shader;
-			name = source.name;
-			colors = new Dictionary<string, Color>(source.colors);
-		}
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
@@ -56,11 +50,9 @@ namespace UnityEngine
 		}
 
 		public void SetColor(string property, Color c) { colors[property] = c; }
-		public float GetFloat(string property) { float f; return floats.TryGetValue(property, out f) ? f : 0; }
 		public void SetFloat(string property, float value) { floats[property] = value; }
 		public Vector2 GetTextureOffset(string property) { Vector2 v; return offsets.TryGetValue(property, out v) ? v : Vector2.zero; }
 		public void SetTextureOffset(string property, Vector2 offset) { offsets[property] = offset; }
-		public Vector2 GetTextureScale(string property) { Vector2 v; return scales.TryGetValue(property, out v) ? v : Vector2.one; }
 		public void SetTextureScale(string property, Vector2 scale) { scales[property] = scale; }
 	}
 
@@ -88,7 +80,6 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public Color startColor = Color.white;
-		public bool playOnAwake = true;
 		[SerializeField] bool playing;
 		public bool isPlaying { get { return playing; } }
 		public bool isPaused { get; private set; }
@@ -106,11 +97,9 @@ namespace UnityEngine
 		public float pitch = 1;
 		public float volume = 1;
 		public bool isPlaying { get; private set; }
-		/// <summary>When the host's clock reaches this time the source counts as playing.</summary>
-		public float playTime { get; private set; }
 
 		public void Play() { PlayDelayed(0); }
-		public void PlayDelayed(float delay) { isPlaying = true; playTime = Time.time + delay; }
+		public void PlayDelayed(float delay) { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
 

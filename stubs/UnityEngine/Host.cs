@@ -394,7 +394,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -434,9 +433,8 @@ namespace UnityEngine
 		public static void touch(TouchPhase phase, float x, float y)
 		{
 			Vector2 p = new Vector2(x, y);
-			Vector2 delta = touches.Count > 0 ? p - touches[0].position : Vector2.zero;
 			touches.Clear();
-			touches.Add(new Touch { fingerId = 0, phase = phase, position = p, deltaPosition = delta });
+			touches.Add(new Touch { fingerId = 0, phase = phase, position = p });
 			mouse = p;
 			mouseDown = phase == TouchPhase.Began;
 		}
@@ -452,7 +450,6 @@ namespace UnityEngine
 				else
 				{
 					t.phase = TouchPhase.Stationary;
-					t.deltaPosition = Vector2.zero;
 					touches[i] = t;
 				}
 			}

@@ -365,7 +365,6 @@ namespace UnityEngine
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public int childCount { get { return children.Count; } }
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -409,12 +408,6 @@ namespace UnityEngine
 		public Transform FindChild(string name)
 		{
 			return Find(name);
-		}
-
-		public bool IsChildOf(Transform other)
-		{
-			for (Transform t = this; t != null; t = t.parentTransform) if (t == other) return true;
-			return false;
 		}
 
 		public void Translate(Vector3 translation)
