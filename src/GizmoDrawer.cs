@@ -5,8 +5,6 @@ public class GizmoDrawer
 	// Draws a circle in the horizontal (x-z) plane around center as segments straight lines.
 	public static void drawCircle(Vector3 center, float radius, int segments)
 	{
-		if (segments < 1) return;
-
 		float step = 2f * Mathf.PI / segments;
 		Vector3 previous = center + Vector3.right * radius;
 		for (int i = 1; i <= segments; i++)

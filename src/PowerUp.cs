@@ -9,7 +9,9 @@ public class PowerUp : GameElement {
 		MAGNET,
 		FILLER,
 		SPEED,
-		COUNT, COIN, SUPERCOIN
+		COUNT,
+		COIN,
+		SUPERCOIN
 	}
 
 	public override void reset() {

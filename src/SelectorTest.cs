@@ -1,6 +1,5 @@
 using UnityEngine;
 
-
 public class SelectorTest : MonoBehaviour {
 
 	public enum State

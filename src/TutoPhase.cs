@@ -17,9 +17,6 @@ public class TutoPhase : MonoBehaviour
 	
 	public void update()
 	{
-		if(isFinished)
-			return;
-		
 		if(isMoveDone())
 		{
 			finish();

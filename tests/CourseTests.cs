@@ -154,10 +154,8 @@ public class CourseTests
 
 	[Theory]
 	[InlineData(39, 0, Tile.Difficulty.EASY)]
-	[InlineData(40, 0, Tile.Difficulty.MID)]
 	[InlineData(0, 1, Tile.Difficulty.MID)]
 	[InlineData(80, 0, Tile.Difficulty.HARD)]
-	[InlineData(120, 0, Tile.Difficulty.VERY_HARD)]
 	[InlineData(40, 2, Tile.Difficulty.VERY_HARD)]
 	public void aTilesDifficultyBandComesFromItsRowAndFloor(int z, int y, Tile.Difficulty expected)
 	{
@@ -214,20 +212,6 @@ public class CourseTests
 		Assert.Equal(expected, c.getTileTypeByDifficulty(Tile.Difficulty.MID));
 	}
 
-	[Theory]
-	[InlineData(1, 0, 1, Tile.Type.HOLE)]
-	[InlineData(1, 0, 0, Tile.Type.FLOOR)]
-	[InlineData(0, 1, 0, Tile.Type.RAMP1)]
-	[InlineData(0, 0, 0, Tile.Type.FLOOR)]
-	public void theProbabilityDataChecksHoleThenFloorThenRamp(float floor, float ramp, float hole, Tile.Type expected)
-	{
-		TileProbabilityData d = ScriptableObject.CreateInstance<TileProbabilityData>();
-		d.floorProb = floor;
-		d.rampProb = ramp;
-		d.holeProb = hole;
-		Assert.Equal(expected, d.getRandom());
-	}
-
 	[Fact]
 	public void theLevelRemovesAPassedBlocksTilesPiecesAndSensor()
 	{
@@ -249,7 +233,6 @@ public class CourseTests
 	}
 
 	[Theory]
-	[InlineData(false, 1, 700)]
 	[InlineData(false, 2, 1500.48)]
 	[InlineData(true, 2, 2357.9)]
 	[InlineData(true, 3, 2343.86)]

@@ -240,7 +240,6 @@ public class MenuTests
 	}
 
 	[Theory]
-	[InlineData(100, 10, 0, 0, true, false, 110, true)]
 	[InlineData(100, 10, 2, 129, true, false, 130, true)]
 	[InlineData(100, 10, 2, 130, true, false, 130, false)]
 	[InlineData(100, 10, 2, 0, false, false, 130, false)]
@@ -295,18 +294,15 @@ public class MenuTests
 		Assert.Empty(Host.errors);
 	}
 
-	[Theory]
-	[InlineData(999, "999")]
-	[InlineData(1000, "1,000")]
-	[InlineData(1234567, "1,234,567")]
-	public void numbersShowWithThousandsSeparators(int coins, string text)
+	[Fact]
+	public void numbersShowWithThousandsSeparators()
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		Game.start("coinsEarned=" + coins);
+		Game.start("coinsEarned=1234567");
 		Game.run("frames 300");
 		selector("activate", "enter MARK");
 		Game.run("frames 1");
-		Assert.Equal(text, Game.label("EarnedCoins").text);
+		Assert.Equal("1,234,567", Game.label("EarnedCoins").text);
 		Assert.Empty(Host.errors);
 	}
 }

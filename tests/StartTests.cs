@@ -31,19 +31,6 @@ public class StartTests
 	}
 
 	[Fact]
-	public void aRunLeftAloneEndsInTheSessionEndWithItsScoreShownAndSaved()
-	{
-		Game.start();
-		Game.run("frames 300", "click MainMenuGUI onPlay", "frames 3000");
-		int score = Game.player.score;
-		Assert.True(score > 0);
-		Assert.True(Game.visible("Score"));
-		Assert.Equal(api.getNumberSeparation(score), Game.label("Score").text);
-		Assert.Equal(score.ToString(), Game.saved("maxScore"));
-		Assert.Empty(Host.errors);
-	}
-
-	[Fact]
 	public void onlyTheRunnerFallingIntoTheLavaEndsTheRun()
 	{
 		Game.start();

@@ -23,12 +23,9 @@ public class BetterList<T>
 public class UIWidget : MonoBehaviour
 {
 	public float alpha = 1;
-	public bool changed;
 
-	public void MarkAsChanged()
-	{
-		changed = true;
-	}
+	/// <summary>Nothing is drawn here, so there is nothing to redraw.</summary>
+	public void MarkAsChanged() { }
 }
 
 public class UILabel : UIWidget

@@ -1,7 +1,7 @@
 /*
  * A small working replacement for the web ranking service that the session end posts scores to,
  * written for this project. It serves HTTP on 127.0.0.1 at a given port (0: a free one), records
- * the fields of each form posted to it, and answers each request with a short text.
+ * the fields of each form posted to it, and answers each request with OK.
  */
 using System;
 using System.Collections.Generic;
@@ -19,8 +19,6 @@ public sealed class RankingServer : IDisposable
 
 	/// <summary>The address to post to.</summary>
 	public readonly string url;
-	/// <summary>The text each request is answered with.</summary>
-	public string answer = "OK";
 
 	public RankingServer(int port = 0, Action<string> log = null)
 	{
@@ -60,7 +58,7 @@ public sealed class RankingServer : IDisposable
 		NameValueCollection form = System.Web.HttpUtility.ParseQueryString(body);
 		lock (forms) forms.Add(form);
 		if (log != null) log("RankingServer: " + context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + body);
-		byte[] text = Encoding.UTF8.GetBytes(answer);
+		byte[] text = Encoding.UTF8.GetBytes("OK");
 		context.Response.ContentType = "text/plain; charset=utf-8";
 		context.Response.OutputStream.Write(text, 0, text.Length);
 		context.Response.Close();

@@ -20,10 +20,6 @@ namespace UnityEngine
 
 	public class Texture : Object { }
 
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { }
-	}
 
 	public class Mesh : Object { }
 
@@ -74,7 +70,6 @@ namespace UnityEngine
 	public class GUITexture : GUIElement
 	{
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-		public Texture texture;
 	}
 
 	public class ParticleSystem : Component
@@ -82,23 +77,19 @@ namespace UnityEngine
 		public Color startColor = Color.white;
 		[SerializeField] bool playing;
 		public bool isPlaying { get { return playing; } }
-		public bool isPaused { get; private set; }
 
-		public void Play() { playing = true; isPaused = false; }
-		public void Stop() { playing = false; isPaused = false; }
-		public void Pause() { isPaused = true; }
+		public void Play() { playing = true; }
+		public void Stop() { playing = false; }
+		public void Pause() { }
 	}
 
-	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float pitch = 1;
 		public float volume = 1;
 		public bool isPlaying { get; private set; }
 
-		public void Play() { PlayDelayed(0); }
 		public void PlayDelayed(float delay) { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
@@ -108,7 +99,7 @@ namespace UnityEngine
 		public static float volume = 1;
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Once = 1, Loop = 2 }
 
 	public class AnimationClip : Object
 	{
@@ -176,11 +167,6 @@ namespace UnityEngine
 			foreach (AnimationState s in states) s.enabled = false;
 		}
 
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null) s.enabled = false;
-		}
 
 		internal void advance(float dt)
 		{
@@ -189,7 +175,7 @@ namespace UnityEngine
 			{
 				if (!s.enabled) continue;
 				s.time += dt * s.speed;
-				if (s.time >= s.length && s.wrapMode != WrapMode.Loop && s.wrapMode != WrapMode.PingPong && s.wrapMode != WrapMode.ClampForever) s.enabled = false;
+				if (s.time >= s.length && s.wrapMode != WrapMode.Loop) s.enabled = false;
 			}
 		}
 	}
@@ -197,7 +183,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fov = 60;
-		public float near = 0.3f;
 		public Color backgroundColor = Color.black;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float orthographicSize = 5;
@@ -238,13 +223,11 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1;
 	}
 
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
 
 		public Rigidbody attachedRigidbody
 		{

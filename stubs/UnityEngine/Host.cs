@@ -27,7 +27,7 @@ namespace UnityEngine
 		/// <summary>While true, Awake waits: the host builds a scene, wires its fields, then calls load.</summary>
 		public static bool loading;
 		/// <summary>Seconds a frame lasts.</summary>
-		public static float frameTime = 1f / 60f;
+		internal static float frameTime = 1f / 60f;
 		/// <summary>Where Debug writes; the example prints, tests may collect.</summary>
 		public static Action<string> log = Console.WriteLine;
 		/// <summary>Exceptions thrown by scripts, which Unity logs and goes on from.</summary>
@@ -180,7 +180,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message if the component has it; a script's exception is logged, as Unity does.</summary>
-		public static bool call(Component c, string name, params object[] args)
+		internal static bool call(Component c, string name, params object[] args)
 		{
 			MethodInfo m = findMethod(c.GetType(), name, args.Length);
 			if (m == null) return false;
@@ -278,7 +278,6 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public IEnumerator body;
 			public Coroutine handle;
-			public Routine waitingFor;
 		}
 
 		internal static Coroutine startCoroutine(MonoBehaviour owner, IEnumerator body)
@@ -291,17 +290,11 @@ namespace UnityEngine
 
 		static bool waiting(Routine r)
 		{
-			object current = r.body.Current;
-			if (r.waitingFor != null) return !r.waitingFor.handle.isDone;
-			if (current is WaitForSeconds) return Time.time < ((WaitForSeconds)current).until;
-			if (current is WWW) return !((WWW)current).isDone;
-			if (current is Coroutine) return !((Coroutine)current).isDone;
-			return false;
+			return r.body.Current is WWW && !((WWW)r.body.Current).isDone;
 		}
 
 		static void step(Routine r)
 		{
-			r.waitingFor = null;
 			bool more;
 			try
 			{
@@ -313,21 +306,7 @@ namespace UnityEngine
 				Debug.LogError(e.GetType().Name + ": " + e.Message);
 				more = false;
 			}
-			if (!more)
-			{
-				r.handle.isDone = true;
-				return;
-			}
-			if (r.body.Current is IEnumerator)
-			{
-				Routine inner = new Routine { owner = r.owner, body = (IEnumerator)r.body.Current, handle = new Coroutine() };
-				step(inner);
-				if (!inner.handle.isDone)
-				{
-					routines.Add(inner);
-					r.waitingFor = inner;
-				}
-			}
+			if (!more) r.handle.isDone = true;
 		}
 
 		static void runRoutines()
@@ -347,15 +326,6 @@ namespace UnityEngine
 		internal bool isDone;
 	}
 
-	public sealed class WaitForSeconds
-	{
-		internal readonly float until;
-
-		public WaitForSeconds(float seconds)
-		{
-			until = Time.time + seconds;
-		}
-	}
 
 	public static class Time
 	{
@@ -467,9 +437,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space, Delete, UpArrow, DownArrow, RightArrow, LeftArrow,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12, Mouse0
+		None, Backspace, Space, Alpha0, Alpha1, Alpha2, Alpha3, Alpha5, Alpha7, A, D, F, L, P, R, S, F8
 	}
 }

@@ -59,10 +59,6 @@ namespace UnityEngine
 			Host.destroyLater(o);
 		}
 
-		public static void Destroy(Object o, float t)
-		{
-			Host.destroyLater(o);
-		}
 
 		public static void DestroyImmediate(Object o)
 		{
@@ -86,10 +82,6 @@ namespace UnityEngine
 			return clone;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Cloner.instantiate(original);
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -115,10 +107,6 @@ namespace UnityEngine
 			Host.register(transformComponent);
 		}
 
-		public GameObject(string name, params Type[] types) : this(name)
-		{
-			foreach (Type t in types) AddComponent(t);
-		}
 
 		public Transform transform { get { return transformComponent; } }
 		public GameObject gameObject { get { return this; } }
@@ -183,17 +171,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			return null;
-		}
-
-		public Component GetComponent(string className)
-		{
-			foreach (Component c in components) if (c.GetType().Name == className && !c.destroyed) return c;
-			return null;
-		}
 
 		public T[] GetComponents<T>()
 		{
@@ -252,13 +229,8 @@ namespace UnityEngine
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public Component GetComponent(string className) { return owner.GetComponent(className); }
-		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
 		public Renderer renderer { get { return owner.renderer; } }
 		public Animation animation { get { return owner.animation; } }
@@ -301,7 +273,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum Space { World, Self }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -338,11 +309,6 @@ namespace UnityEngine
 			set { localRotationValue = Quaternion.Euler(value); }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
 
 		public Vector3 position
 		{
@@ -363,7 +329,6 @@ namespace UnityEngine
 
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public int childCount { get { return children.Count; } }
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -412,12 +377,7 @@ namespace UnityEngine
 
 		public void Translate(Vector3 translation)
 		{
-			Translate(translation, Space.Self);
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+			position += TransformDirection(translation);
 		}
 
 		public void Rotate(Vector3 eulerAngles)
@@ -430,10 +390,6 @@ namespace UnityEngine
 			LookAt(target.position, Vector3.up);
 		}
 
-		public void LookAt(Vector3 worldPosition)
-		{
-			LookAt(worldPosition, Vector3.up);
-		}
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{

@@ -15,9 +15,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; set; }
-		public Vector3 point { get; set; }
 		public float distance { get; set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public struct LayerMask
@@ -29,8 +27,7 @@ namespace UnityEngine
 
 		public static int NameToLayer(string layerName)
 		{
-			string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-			return System.Array.IndexOf(names, layerName);
+			return layerName == "Default" ? 0 : -1;
 		}
 	}
 
@@ -47,7 +44,7 @@ namespace UnityEngine
 
 		static List<Collider> colliders()
 		{
-			return Host.all<Collider>().Where(c => c.enabled && !c.destroyed).ToList();
+			return Host.all<Collider>().Where(c => !c.destroyed).ToList();
 		}
 
 		internal static void step(float dt)
@@ -91,7 +88,7 @@ namespace UnityEngine
 		{
 			foreach (Collider c in body.GetComponentsInChildren<Collider>())
 			{
-				if (c.isTrigger || !c.enabled || c.attachedRigidbody != body) continue;
+				if (c.isTrigger || c.attachedRigidbody != body) continue;
 				foreach (Collider floor in floors)
 				{
 					Bounds a = c.bounds, b = floor.bounds;
@@ -139,7 +136,7 @@ namespace UnityEngine
 				far = Mathf.Min(far, t2);
 				if (near > far) return false;
 			}
-			hit = new RaycastHit { collider = c, point = ray.GetPoint(near), distance = near };
+			hit = new RaycastHit { collider = c, distance = near };
 			return true;
 		}
 
@@ -157,10 +154,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
-		{
-			return Raycast(ray, out hitInfo, distance, ~0);
-		}
 
 		public static bool Raycast(Ray ray, float distance, int layerMask)
 		{
@@ -168,9 +161,5 @@ namespace UnityEngine
 			return Raycast(ray, out h, distance, layerMask);
 		}
 
-		public static bool Raycast(Ray ray, float distance)
-		{
-			return Raycast(ray, distance, ~0);
-		}
 	}
 }

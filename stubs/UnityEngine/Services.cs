@@ -23,7 +23,7 @@ namespace UnityEngine
 		public static void LogError(object message) { Host.log("Error: " + message); }
 	}
 
-	public enum SystemLanguage { English, Spanish, French, German, Italian, Portuguese, Catalan, Unknown }
+	public enum SystemLanguage { English, Spanish }
 
 	public static class Application
 	{
@@ -64,7 +64,6 @@ namespace UnityEngine
 			set { seedValue = value; generator = new System.Random(value); }
 		}
 
-		public static float value { get { return (float)generator.NextDouble(); } }
 
 		/// <summary>Both ends can come out.</summary>
 		public static float Range(float min, float max)
@@ -174,10 +173,6 @@ namespace UnityEngine
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly Task<string> request;
 
-		public WWW(string url)
-		{
-			request = client.GetStringAsync(url);
-		}
 
 		public WWW(string url, WWWForm form)
 		{
@@ -193,13 +188,8 @@ namespace UnityEngine
 
 		public bool isDone { get { return request.IsCompleted; } }
 		public string data { get { return request.IsCompletedSuccessfully ? request.Result : ""; } }
-		public string text { get { return data; } }
 		public string error { get { return request.IsFaulted ? request.Exception.GetBaseException().Message : null; } }
 
-		public static string EscapeURL(string s)
-		{
-			return EscapeURL(s, Encoding.UTF8);
-		}
 
 		public static string EscapeURL(string s, Encoding e)
 		{
