@@ -14,7 +14,6 @@ public class PoolController : MonoBehaviour
 	
 	private Dictionary<string, List<GameObject>> freeElements = new Dictionary<string, List<GameObject>>();
 	private Dictionary<GameObject, string> elementKeys = new Dictionary<GameObject, string>();
-	private HashSet<GameObject> freeSet = new HashSet<GameObject>();
 	
 	void Awake()
 	{
@@ -78,11 +77,8 @@ public class PoolController : MonoBehaviour
 			return;
 		}
 		
-		if(freeSet.Contains(element))
-			return;
-		
-		freeSet.Add(element);
-		freeElements[key].Add(element);
+		if(!freeElements[key].Contains(element))
+			freeElements[key].Add(element);
 	}
 	
 	private GameObject takeFreeElement(string key)
@@ -96,7 +92,6 @@ public class PoolController : MonoBehaviour
 		{
 			GameObject element = free[free.Count - 1];
 			free.RemoveAt(free.Count - 1);
-			freeSet.Remove(element);
 			if(element != null)
 				return element;
 		}
