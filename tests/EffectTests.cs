@@ -1,7 +1,6 @@
 using UnityEngine;
 using Xunit;
 using static Build;
-using static TimelineTests;
 
 public class EffectTests
 {
@@ -28,7 +27,7 @@ public class EffectTests
 	[Fact]
 	public void triggersStartEffectsAndSprites()
 	{
-		fresh();
+		Game.fresh();
 		make<Camera>("Cam").tag = "MainCamera";
 		var fx = make<VisualFXControllerPlanets>("FX");
 		GameObject jump = obj("VisualFXElement_Jump", fx.transform), gate = obj("Gate", null, v(3, 0, 0)), button = obj("Button", null, v(0, 0, 10)), ball = obj("Ball", null, v(3, 5, 0));
@@ -68,7 +67,7 @@ public class EffectTests
 	[Fact]
 	public void fadesBlinkerAndSpinnerRunOverFrames()
 	{
-		fresh();
+		Game.fresh();
 		var glow = add<FadeObject>(mesh("Glow", null));
 		glow.renderer.material.shader = Shader.Find("Particles/Additive");
 		var flash = add<FadeFlash>(mesh("Flash", null), f => f.colorFactor = 0.5f);
@@ -100,7 +99,7 @@ public class EffectTests
 	[Fact]
 	public void followersTweensAndSpinnersMove()
 	{
-		fresh();
+		Game.fresh();
 		var cam = add<Camera>(obj("Cam", null, v(1, 2, 3)));
 		cam.tag = "MainCamera";
 		cam.transform.localEulerAngles = v(10, 30, 0);

@@ -19,6 +19,21 @@ public static class Game
 		GameScene.build();
 	}
 
+	/// <summary>The game scene's main menu, then its play button pressed and the run under way.</summary>
+	public static void play(string savedData = "")
+	{
+		start(savedData);
+		run("frames 300", "click MainMenuGUI onPlay", "frames 150");
+	}
+
+	/// <summary>A fresh, empty engine for a scene a test builds itself; the log is kept in log.</summary>
+	public static void fresh()
+	{
+		Host.reset();
+		log.Clear();
+		Host.log = log.Add;
+	}
+
 	public static void run(params string[] commands)
 	{
 		foreach (string command in commands) Commands.run(command);

@@ -7,12 +7,6 @@ using Xunit;
 /// <summary>Steering, jump, kick, coins, power-ups and obstacles, played from the main menu's play.</summary>
 public class GameplayTests
 {
-	static void play()
-	{
-		Game.start();
-		Game.run("frames 300", "click MainMenuGUI onPlay", "frames 150");
-	}
-
 	static bool until(Func<bool> done, int frames = 600)
 	{
 		for (int i = 0; i < frames && !done(); i++) Host.frame();
@@ -65,7 +59,7 @@ public class GameplayTests
 	[Fact]
 	public void tiltSteersTheRunnerToTheSideLaneAndBack()
 	{
-		play();
+		Game.play();
 		Game.run("tilt 0.3", "frames 40");
 		Assert.Equal(4, Game.runner.transform.position.x, 1);
 		Game.run("tilt -0.05", "frames 40");
@@ -78,7 +72,7 @@ public class GameplayTests
 	[Fact]
 	public void aSwipeUpJumpsAboutFiveUnitsOverAHoleAndTheRunGoesOn()
 	{
-		play();
+		Game.play();
 		Tile hole = null;
 		until(() => (hole = GameController.Instance.level.tiles.FirstOrDefault(t => t.location.x == 1 && t.location.y == 0 && t.type == Tile.Type.HOLE && !t.previousIsHole && t.nextTile.type != Tile.Type.HOLE && t.location.z * 10 > z + 30)) != null, 2000);
 		float holeZ = hole.transform.position.z;
@@ -101,7 +95,7 @@ public class GameplayTests
 	[Fact]
 	public void aSecondSwipeInTheAirDoesNotJumpAgainUntilTheRunnerLands()
 	{
-		play();
+		Game.play();
 		swipeUp();
 		Assert.True(until(() => Game.runner.state == CharController.State.JUMPING, 30));
 		swipeUp();
@@ -117,7 +111,7 @@ public class GameplayTests
 	[Fact]
 	public void aTapKicksTheBallWhichBreaksADoorForFiveCoins()
 	{
-		play();
+		Game.play();
 		GameObject door = GameObject.Find("Door");
 		Game.run("tilt -0.3");
 		until(() => z > door.transform.position.z - 40);
@@ -138,7 +132,7 @@ public class GameplayTests
 	[Fact]
 	public void aTapWithinTheCooldownDoesNotKickAgain()
 	{
-		play();
+		Game.play();
 		kick();
 		Rigidbody ball = GameController.Instance.ballController.ball.rigidbody;
 		Assert.True(until(() => ball.velocity.z == 80, 2));
@@ -158,7 +152,7 @@ public class GameplayTests
 	[Fact]
 	public void aCoinPassedFliesToTheCounterAndCountsInTheRunTheLabelAndTheCombo()
 	{
-		play();
+		Game.play();
 		Coin coin = place<Coin>(ItemController.Type.COIN, 3);
 		Coin aside = place<Coin>(ItemController.Type.COIN, 3, 2);
 		Assert.True(until(() => coin.state == Coin.State.COLLECTED, 120));
@@ -187,7 +181,7 @@ public class GameplayTests
 	[InlineData(6, true, 10)]
 	public void aCoinIsWorthOneThreeOrFiveByStageAndTwiceWithDoubleCoins(int stage, bool doubleCoins, int worth)
 	{
-		play();
+		Game.play();
 		GameController.Instance.stageController.currentStage = stage;
 		Game.player.isDoubleCoins = doubleCoins;
 		Coin coin = place<Coin>(ItemController.Type.COIN, 3);
@@ -201,7 +195,7 @@ public class GameplayTests
 	[InlineData(ItemController.Type.POWER_UP_SPEED, PowerUp.Type.SPEED)]
 	public void theBallBreakingAChestGivesItsPowerUpCountedWithARune(ItemController.Type chest, PowerUp.Type type)
 	{
-		play();
+		Game.play();
 		breakWithTheBall(chest);
 		Assert.NotNull(Game.runner.hasPowerUp(type));
 		Assert.Equal(1, type == PowerUp.Type.FILLER ? Game.player.filler : type == PowerUp.Type.MAGNET ? Game.player.magnet : Game.player.speed);
@@ -216,7 +210,7 @@ public class GameplayTests
 	[InlineData(ItemController.Type.POWER_UP_FILLER, PowerUp.Type.FILLER, 2)]
 	public void aSecondMagnetOrSpeedLengthensTheFirst(ItemController.Type chest, PowerUp.Type type, int instances)
 	{
-		play();
+		Game.play();
 		breakWithTheBall(chest);
 		float ends = Game.runner.hasPowerUp(type).initTime + Game.runner.hasPowerUp(type).duration;
 		breakWithTheBall(chest);
@@ -229,7 +223,7 @@ public class GameplayTests
 	[Fact]
 	public void aMagnetDrawsTheCoinsInsideItsTriggerUntilItEnds()
 	{
-		play();
+		Game.play();
 		breakWithTheBall(ItemController.Type.POWER_UP_MAGNET);
 		Coin coin = place<Coin>(ItemController.Type.COIN, 3, 0);
 		Assert.True(until(() => coin.state == Coin.State.MAGNETIZED, 60));
@@ -245,7 +239,7 @@ public class GameplayTests
 	[Fact]
 	public void aFillerLaysRowsOfCoinsAheadForItsSlices()
 	{
-		play();
+		Game.play();
 		breakWithTheBall(ItemController.Type.POWER_UP_FILLER);
 		int row = (int)(z / 10) + 3, slices = ((Filler)Game.runner.hasPowerUp(PowerUp.Type.FILLER)).numSlices;
 		HashSet<Vector2> laid = new HashSet<Vector2>();
@@ -263,7 +257,7 @@ public class GameplayTests
 	[Fact]
 	public void speedRaisesTheCapShowsHoleBridgesAndWidensTheViewUntilItEnds()
 	{
-		play();
+		Game.play();
 		Camera cam = GameController.Instance.cameraController.cam;
 		Level level = GameController.Instance.level;
 		breakWithTheBall(ItemController.Type.POWER_UP_SPEED);
@@ -285,7 +279,7 @@ public class GameplayTests
 	[Fact]
 	public void theChestStateGivesOneOfTheThreePowerUpsAndGoesBackToTheRun()
 	{
-		play();
+		Game.play();
 		Game.run("click ApplicationController onEnterChest", "frames 3");
 		Assert.Single(Game.runner.powerUps);
 		Assert.Contains(Game.runner.powerUps[0].type, new[] { PowerUp.Type.MAGNET, PowerUp.Type.FILLER, PowerUp.Type.SPEED });
@@ -300,7 +294,7 @@ public class GameplayTests
 	[InlineData(false)]
 	public void hittingADoorOrAChestCrashesSlowsAndFlashesTheRunner(bool door)
 	{
-		play();
+		Game.play();
 		GameObject obstacle = door ? GameObject.Find("Door") : place<Chest>(ItemController.Type.POWER_UP_SPEED, 3).gameObject;
 		Game.run(door ? "tilt -0.3" : "tilt 0");
 		float speed = 0;
@@ -319,7 +313,7 @@ public class GameplayTests
 	[Fact]
 	public void aChestHitWithSpeedBreaksOpenWithoutACrash()
 	{
-		play();
+		Game.play();
 		breakWithTheBall(ItemController.Type.POWER_UP_SPEED);
 		Chest chest = place<Chest>(ItemController.Type.POWER_UP_MAGNET, 3);
 		Assert.True(until(() => !chest.gameObject.active, 120));

@@ -10,12 +10,6 @@ public class MenuTests
 {
 	static GUIControllers gui { get { return GameController.Instance.guiControllers; } }
 
-	static void play(string saved)
-	{
-		Game.start(saved);
-		Game.run("frames 300", "click MainMenuGUI onPlay", "frames 150");
-	}
-
 	/// <summary>The session end as the scene's PreDeathTimeline starts it, with the run's values set.</summary>
 	static void sessionEnd(int meters, int coins, int runes)
 	{
@@ -47,7 +41,7 @@ public class MenuTests
 	[Fact]
 	public void pauseFreezesTheRunAndLeadsBackToItOrToTheMainMenu()
 	{
-		play("isTutoCompleted=1");
+		Game.play("isTutoCompleted=1");
 		Game.run("click IngameGUI onPressPause", "frames 30");
 		float z = Game.runner.transform.position.z;
 		Game.run("frames 60");
@@ -85,7 +79,7 @@ public class MenuTests
 	[Fact]
 	public void theSessionEndScoresSavesAndShowsTheRunThenPlaysAgainOrGoesToTheMainMenu()
 	{
-		play("isTutoCompleted=1\ncoinsEarned=1000");
+		Game.play("isTutoCompleted=1\ncoinsEarned=1000");
 		toSessionEnd();
 		PlayerController p = Game.player;
 		Assert.Equal(p.meters + p.coins * (p.runes + 1), p.score);
@@ -116,7 +110,7 @@ public class MenuTests
 		using (RankingServer server = new RankingServer())
 		{
 			Environment.SetEnvironmentVariable("RANKING_URL", server.url);
-			play("isTutoCompleted=1");
+			Game.play("isTutoCompleted=1");
 			Environment.SetEnvironmentVariable("RANKING_URL", null);
 			sessionEnd(300, 20, 1);
 			SessionEndGUIController end = gui.sessionEndGUIController;
@@ -182,7 +176,7 @@ public class MenuTests
 	[Fact]
 	public void theSelectorBrowsesBuysAndSelectsTheRunnersCharacter()
 	{
-		play("isTutoCompleted=1\ncoinsEarned=1500");
+		Game.play("isTutoCompleted=1\ncoinsEarned=1500");
 		toSessionEnd();
 		int coins = 1500 + Game.player.coins;
 		CharSelectorGUIController selectorGUI = gui.charSelectorGUIController;
@@ -246,7 +240,7 @@ public class MenuTests
 	[InlineData(100, 10, 2, 0, true, true, 130, true)]
 	public void theScoreIsMetersPlusCoinsTimesRunesAndARecordOnlyCountsAfterTheTutorial(int meters, int coins, int runes, int max, bool tutoCompleted, bool lite, int score, bool record)
 	{
-		play("maxScore=" + max + "\nisTutoCompleted=" + (tutoCompleted ? 1 : 0));
+		Game.play("maxScore=" + max + "\nisTutoCompleted=" + (tutoCompleted ? 1 : 0));
 		ApplicationController.Instance.isLite = lite;
 		sessionEnd(meters, coins, runes);
 		Assert.Equal(score, Game.player.score);
@@ -266,7 +260,7 @@ public class MenuTests
 	[InlineData("mum@mail.example", "Ann", "", "InfoError")]
 	public void theWebFormChecksTheEmailThenTheNameAndPhone(string mail, string name, string phone, string error)
 	{
-		play("isTutoCompleted=1");
+		Game.play("isTutoCompleted=1");
 		sessionEnd(100, 0, 0);
 		SessionEndGUIController end = gui.sessionEndGUIController;
 		end.webParentMailInputField.text = mail;
@@ -285,7 +279,7 @@ public class MenuTests
 	[InlineData(1000, "cloeUnlocked=1\nkietUnlocked=1\nfenzyUnlocked=1", false)]
 	public void aCharacterIsBoughtOnceTheSavedCoinsReachThePrice(int saved, string unlocked, bool canBuy)
 	{
-		play("isTutoCompleted=1\ncoinsEarned=" + saved + "\n" + unlocked);
+		Game.play("isTutoCompleted=1\ncoinsEarned=" + saved + "\n" + unlocked);
 		sessionEnd(100, 0, 0);
 		Assert.Equal(canBuy, gui.sessionEndGUIController.buyCharacterButton.active);
 		selector("activate", "enter CLOE", "onSelect");

@@ -19,8 +19,7 @@ public class StartTests
 	[Fact]
 	public void aRunMovesTheRunnerForwardAndRecyclesTheCourse()
 	{
-		Game.start();
-		Game.run("frames 300", "click MainMenuGUI onPlay", "frames 150");
+		Game.play();
 		int meters = Game.player.meters;
 		Game.run("frames 300");
 		Assert.Equal(CharController.State.RUNNING, Game.runner.state);
@@ -33,8 +32,7 @@ public class StartTests
 	[Fact]
 	public void onlyTheRunnerFallingIntoTheLavaEndsTheRun()
 	{
-		Game.start();
-		Game.run("frames 300", "click MainMenuGUI onPlay", "frames 150");
+		Game.play();
 		GameObject ball = GameController.Instance.ballController.ball;
 		ball.transform.position = GameController.Instance.lavaController.lava.transform.position;
 		Game.run("frames 120");

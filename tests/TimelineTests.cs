@@ -4,13 +4,6 @@ using static Build;
 
 public class TimelineTests
 {
-	public static void fresh()
-	{
-		Host.reset();
-		Game.log.Clear();
-		Host.log = Game.log.Add;
-	}
-
 	static void timeline(string name, params System.Action<GameObject>[] events)
 	{
 		GameObject t = obj(name);
@@ -37,7 +30,7 @@ public class TimelineTests
 	[Fact]
 	public void timelineRunsEventsInTimeOrderThenReturnsToPool()
 	{
-		fresh();
+		Game.fresh();
 		obj("Pool").AddComponent<PoolController>();
 		var controller = obj("TimelineController").AddComponent<TimelineController>();
 		add<TimelineTester>(obj("Tester"), t => { t.timlineTesting = "Steps"; t.target = obj("Parent").transform; t.testObject = obj("Test"); });
