@@ -20,7 +20,6 @@ namespace UnityEngine
 
 	public class Texture : Object { }
 
-
 	public class Mesh : Object { }
 
 	public class Material : Object
@@ -35,7 +34,6 @@ namespace UnityEngine
 		{
 			this.shader = shader;
 		}
-
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
@@ -82,7 +80,6 @@ namespace UnityEngine
 		public void Stop() { playing = false; }
 		public void Pause() { }
 	}
-
 
 	public class AudioSource : Behaviour
 	{
@@ -166,7 +163,6 @@ namespace UnityEngine
 		{
 			foreach (AnimationState s in states) s.enabled = false;
 		}
-
 
 		internal void advance(float dt)
 		{

@@ -326,7 +326,6 @@ namespace UnityEngine
 		internal bool isDone;
 	}
 
-
 	public static class Time
 	{
 		public static float time { get; private set; }

@@ -59,7 +59,6 @@ namespace UnityEngine
 			Host.destroyLater(o);
 		}
 
-
 		public static void DestroyImmediate(Object o)
 		{
 			Host.destroyNow(o);
@@ -81,7 +80,6 @@ namespace UnityEngine
 			}
 			return clone;
 		}
-
 	}
 
 	public sealed class GameObject : Object
@@ -106,7 +104,6 @@ namespace UnityEngine
 			Host.register(this);
 			Host.register(transformComponent);
 		}
-
 
 		public Transform transform { get { return transformComponent; } }
 		public GameObject gameObject { get { return this; } }
@@ -170,7 +167,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T && !c.destroyed) return (T)(object)c;
 			return default(T);
 		}
-
 
 		public T[] GetComponents<T>()
 		{
@@ -273,7 +269,6 @@ namespace UnityEngine
 		}
 	}
 
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform parentTransform;
@@ -308,7 +303,6 @@ namespace UnityEngine
 			get { return localRotationValue.eulerAngles; }
 			set { localRotationValue = Quaternion.Euler(value); }
 		}
-
 
 		public Vector3 position
 		{
@@ -389,7 +383,6 @@ namespace UnityEngine
 		{
 			LookAt(target.position, Vector3.up);
 		}
-
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{

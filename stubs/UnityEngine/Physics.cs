@@ -154,12 +154,10 @@ namespace UnityEngine
 			return found;
 		}
 
-
 		public static bool Raycast(Ray ray, float distance, int layerMask)
 		{
 			RaycastHit h;
 			return Raycast(ray, out h, distance, layerMask);
 		}
-
 	}
 }

@@ -64,7 +64,6 @@ namespace UnityEngine
 			set { seedValue = value; generator = new System.Random(value); }
 		}
 
-
 		/// <summary>Both ends can come out.</summary>
 		public static float Range(float min, float max)
 		{
@@ -173,7 +172,6 @@ namespace UnityEngine
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly Task<string> request;
 
-
 		public WWW(string url, WWWForm form)
 		{
 			request = post(url, form);
@@ -189,7 +187,6 @@ namespace UnityEngine
 		public bool isDone { get { return request.IsCompleted; } }
 		public string data { get { return request.IsCompletedSuccessfully ? request.Result : ""; } }
 		public string error { get { return request.IsFaulted ? request.Exception.GetBaseException().Message : null; } }
-
 
 		public static string EscapeURL(string s, Encoding e)
 		{
