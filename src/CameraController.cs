@@ -44,7 +44,7 @@ public class CameraController : GameElement {
 						newY = tile.transform.position.y + offset.y + 0.6f * (charController.transform.position.z - tile.transform.position.z + 5) + 6f;
 					}
 					lastTile = tile;
-				} else {
+				} else if(lastTile != null) {
 					newY = lastTile.transform.position.y + offset.y;
 				}
 			} else if((charController.transform.position.y + offset.y - camera.transform.position.y) < 0) {
@@ -85,7 +85,7 @@ public class CameraController : GameElement {
 		Ray ray = new Ray(position, direction);
 		RaycastHit hitInfo;
 		if(Physics.Raycast(ray, out hitInfo, 5, layer)) {
-			if(hitInfo.collider.gameObject.transform.parent.parent != null) {
+			if(hitInfo.collider.gameObject.transform.parent != null && hitInfo.collider.gameObject.transform.parent.parent != null) {
 				tile = hitInfo.collider.gameObject.transform.parent.parent.GetComponent<Tile>();
 			}
 			return true;

@@ -907,6 +907,7 @@ public class CharController : Controller
 		transform.position = initialPos;
 		// Assigned directly, so lastState keeps whatever it held before the reset.
 		state = State.RUNNING;
+		gravity = Vector3.zero;
 		playAnimations();
 		currentMesh.animation.Stop();
 		isDying = false;

@@ -118,7 +118,7 @@ public class InputController : Controller
             {
                 // Only the finger that started the gesture counts.
                 if(touch.fingerId == currentTouch.fingerId)
-                    checkJump(Input.mousePosition);
+                    checkJump(touch.position);
             }
 
             if (touch.phase == TouchPhase.Ended)

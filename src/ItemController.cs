@@ -193,12 +193,12 @@ public class ItemController : Controller
 			if(Random.Range(0.0f, 1.0f) > floorProbs[y])
 				continue;
 			
-			tile = GameController.Instance.level.getTile(Random.Range(0,Level.BLOCK_SIZE), y, tile.location.z - 1);
+			Tile rowTile = GameController.Instance.level.getTile(Random.Range(0,Level.BLOCK_SIZE), y, tile.location.z - 1);
 			
-			if(!checkTypeLocation(type, tile))
+			if(!checkTypeLocation(type, rowTile))
 			{
 				if(type != ItemController.Type.COIN && Random.Range(0,2) > 0)
-					checkTypeLocation(ItemController.Type.COIN, tile);
+					checkTypeLocation(ItemController.Type.COIN, rowTile);
 			}
 		}
 	}

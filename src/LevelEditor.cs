@@ -248,8 +248,8 @@ public class LevelEditor : GameElement {
 	}
 
 	/// <summary>
-	/// Removes the tile from the list and dictionary at once, but Destroy only takes effect at the
-	/// end of the frame.
+	/// Removes the tile from the list and dictionary and destroys its object at once, as edit mode
+	/// requires.
 	/// </summary>
 	void removeTile(TileEditor t)
 	{
@@ -260,7 +260,7 @@ public class LevelEditor : GameElement {
 
 		tiles.Remove(t);
 		tilesDictionary.Remove(t.location.GetHashCode());
-		Destroy(t.gameObject);
+		DestroyImmediate(t.gameObject);
 	}
 
 	/// <summary>

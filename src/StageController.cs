@@ -51,7 +51,7 @@ public class StageController : Controller
 
     public Color previousStageColor {
         get {
-            return stageBackgroundColors[currentColorForStage - 1 < 0 ? 0 : currentColorForStage  -1];
+            return stageBackgroundColors[currentColorForStage - 1 < 0 ? stageBackgroundColors.Length - 1 : currentColorForStage  -1];
         }
     }
 

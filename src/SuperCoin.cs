@@ -22,7 +22,7 @@ public class SuperCoin : PowerUp {
 		
 		if(currentTime + delayTime < Time.timeSinceLevelLoad) {
 			int iter = (int)((Time.timeSinceLevelLoad - currentTime) / delayTime);
-			for(int i = 0; i < iter; i++) {
+			for(int i = 0; i < iter && currentCoin < numCoins; i++) {
 				throwCoin();
 			}
 			currentTime = Time.timeSinceLevelLoad;

@@ -286,9 +286,9 @@ public class TileEditor : GameElement {
 		render();
 		
 		
-		if(previous == Tile.Type.RAMP1){
+		if(previous == Tile.Type.RAMP1 && nextTile.type == Tile.Type.RAMP2){
 			nextTile.changeType(Tile.Type.FLOOR);
-		}else if(previous == Tile.Type.RAMP2){
+		}else if(previous == Tile.Type.RAMP2 && prevTile.type == Tile.Type.RAMP1){
 			prevTile.changeType(Tile.Type.FLOOR);
 		}
 	}

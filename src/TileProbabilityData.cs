@@ -1,5 +1,6 @@
 /*
- * Picks a tile type for a difficulty by testing one random draw against thresholds in order.
+ * Picks a tile type for a difficulty by testing one random draw, over the sum of the three
+ * probabilities, against their running totals in order.
  */
 using UnityEngine;
 
@@ -13,14 +14,12 @@ public class TileProbabilityData : ScriptableObject
 
 	public Tile.Type getRandom()
 	{
-		float rand = Random.Range(0.0f, 1.0f);
-		// Thresholds are checked in turn, not summed, so with the default holeProb of 1.0 every
-		// draw returns HOLE.
+		float rand = Random.Range(0.0f, holeProb + floorProb + rampProb);
 		if (rand >= 0.0f && rand <= holeProb)
 			return Tile.Type.HOLE;
-		else if (rand >= 0.0f && rand <= floorProb)
+		else if (rand >= 0.0f && rand <= holeProb + floorProb)
 			return Tile.Type.FLOOR;
-		else if (rand >= 0.0f && rand <= rampProb)
+		else if (rand >= 0.0f && rand <= holeProb + floorProb + rampProb)
 			return Tile.Type.RAMP1;
 		return Tile.Type.FLOOR;
 	}

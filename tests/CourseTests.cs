@@ -213,6 +213,30 @@ public class CourseTests
 	}
 
 	[Fact]
+	public void aProbabilityDataDrawsEachTypeByItsShareOfTheThree()
+	{
+		Host.reset();
+		TileProbabilityData d = ScriptableObject.CreateInstance<TileProbabilityData>();
+		d.floorProb = d.rampProb = 1;
+		HashSet<Tile.Type> drawn = new HashSet<Tile.Type>();
+		for (int i = 0; i < 100; i++) drawn.Add(d.getRandom());
+		Assert.Equal(3, drawn.Count);
+	}
+
+	[Fact]
+	public void everyRowsItemsGoOnTheMiddleRowOfTheLastBlock()
+	{
+		rows(0, "FFF/FFF/FFF,FFF/FFF/FFF,FFF/FFF/FFF,FFF/FFF/FFF,FFF/FFF/FFF");
+		ItemController items = GameController.Instance.itemController;
+		items.floorProbs = new List<float> { 1, 1, 1 };
+		items.distanceInLocationUnitsToStartCreatingPowerUps = 0;
+		int count = items.items.Count;
+		items.addItems(level.lastTile);
+		Assert.True(items.items.Count > count);
+		Assert.All(items.items.GetRange(count, items.items.Count - count), i => Assert.InRange(i.transform.position.z, 15, 45));
+	}
+
+	[Fact]
 	public void theLevelRemovesAPassedBlocksTilesPiecesAndSensor()
 	{
 		play();
