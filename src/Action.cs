@@ -29,6 +29,8 @@ public class ActionActivate : Action
         foreach(string s in objectList)
         {
             go = GameObject.Find(s);
+            if (go == null)
+                continue;
             if (!deactivate)
             {
                 go.SetActiveRecursively(true);

@@ -16,7 +16,7 @@ public class ActionToggleMaterial : Action
 	
 	public override void perform ()
 	{
-		if(target.renderer.material == mat1)
+		if(target.renderer.sharedMaterial == mat1)
 			target.renderer.material = mat2;
 		else
 			target.renderer.material = mat1;

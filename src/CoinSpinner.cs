@@ -50,12 +50,12 @@ public class CoinSpinner : MonoBehaviour {
 
 	public void spinFaster()
 	{
-		// Each call advances currentTime by fixedDeltaTime and eases fasterRotation.y via
+		// Each call advances currentTime by the frame time and eases fasterRotation.y via
 		// Equations.ChangeFloat toward speedFaster over totalTime. Once past totalTime, it resets
 		// and ends the burst, still applying the last step once.
 		if(extraSpin && currentTime <= totalTime)
 		{
-			currentTime += Time.fixedDeltaTime;
+			currentTime += Time.deltaTime;
 			fasterRotation.y = Equations.ChangeFloat(currentTime, 0, speedFaster, totalTime, ease);
 		}
 		else

@@ -157,9 +157,9 @@ public class FadeFlash : MonoBehaviour
 	
 	public void onStartFade()
 	{
-		// Only onStartFade and onFadeoutDone change renderer.enabled; onShow and onHide leave it
-		// as it is.
-		renderer.enabled = true;
+		// onStartFade and onShow turn the renderer on, onFadeoutDone turns it off; onHide leaves it
+		// as it is. A GUITexture has no renderer.
+		if(renderer != null) renderer.enabled = true;
 		state = State.FADEIN;
 		targetTime = FADEIN_TIME;
 		currentTime = 0;
@@ -169,6 +169,7 @@ public class FadeFlash : MonoBehaviour
 	
 	public void onShow()
 	{
+		if(renderer != null) renderer.enabled = true;
 		state = State.FADEIN;
 		targetTime = FADEIN_TIME;
 		currentTime = 0;
@@ -206,7 +207,7 @@ public class FadeFlash : MonoBehaviour
 	
 	void onFadeoutDone()
 	{
-		renderer.enabled = false;
+		if(renderer != null) renderer.enabled = false;
 		state = State.IDLE;
 		setAlpha(0);
 		

@@ -100,6 +100,7 @@ public class FadeObject : MonoBehaviour
 
 		if(currentTime >= fadeTime)
 		{
+			currentTime = fadeTime;
 			state = State.IDLE;	
 		}
 		

@@ -17,7 +17,7 @@ public abstract class FastToucheable : ActionTrigger
 	// Update is called once per frame
 	void Update () 
 	{
-		if(Input.GetMouseButtonDown(0))
+		if(Input.GetMouseButtonDown(0) && Input.touchCount == 0)
 		{
 			rayCastFromScreenPosition(Input.mousePosition);					
 		}

@@ -35,7 +35,7 @@ public class LoopAnim : MonoBehaviour {
 	
 	public void onNextFrame()
 	{
-		index = (int)((Time.time - startTime) * fps + 0.5f);
+		index = (int)((Time.time - startTime) * fps + 0.5f) % totalCells;
 		
 		xIndex = index % colCount;
 		yIndex = index / colCount;

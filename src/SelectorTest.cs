@@ -82,7 +82,7 @@ public class SelectorTest : MonoBehaviour {
 	
 	void doTransition()
 	{
-		transform.localPosition = Equations.ChangeVector( currentTime, currentPosition, nextPosition, transitionDuration, easeType);
+		transform.position = Equations.ChangeVector( currentTime, currentPosition, nextPosition, transitionDuration, easeType);
 	}
 	
 	void finishTransition()

@@ -50,6 +50,7 @@ public class Shake : GameElement {
 	}
 
 	private void restore(){
+		transform.position = originalPos;
 		transform.localRotation = originalRot;
 		isShaking = false;
 	}

@@ -22,7 +22,9 @@ public class TimelineController : GameElement {
 
 		for(int i = 0; i < activeTimelines.Count; i++)
 		{
-			activeTimelines[i].update();
+			Timeline t = activeTimelines[i];
+			t.update();
+			if(!activeTimelines.Contains(t)) i--;
 		}
 	}
 
@@ -30,7 +32,7 @@ public class TimelineController : GameElement {
 	{
 		GameObject timelineObject = PoolController.Instance.getInstanceByName(TIMELINE_RESOURCE_NAME, timelineName, null, new Vector3(0, 0, 0));
 		
-		if(parent != null)
+		if(parent != null && timelineObject != null)
 		{
 			timelineObject.transform.parent = parent;
 			timelineObject.transform.localPosition = Vector3.zero;

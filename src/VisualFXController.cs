@@ -15,7 +15,7 @@ public class VisualFXController : MonoBehaviour
 		VisualFXElement[] vElements = GetComponentsInChildren<VisualFXElement>();
 		foreach(VisualFXElement elem in vElements)
 		{
-			dictionary.Add(elem.gameObject.name, elem);
+			dictionary[elem.gameObject.name] = elem;
 		}
 	}
 	

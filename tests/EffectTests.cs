@@ -37,6 +37,8 @@ public class EffectTests
 		var loop = add<LoopAnim>(mesh("Loop", null));
 		add<ActionTesterPlayVisualFX>(obj("Play", gate.transform), a => { a.visualFXController = fx; a.visualFXName = jump.name; });
 		add<ActionStartAnimatedSprite>(obj("Start", button.transform)).animatedSprite = sprite;
+		GameObject lamp = mesh("Lamp", null);
+		add<ActionToggleMaterial>(obj("Toggle", button.transform), a => { a.target = lamp; a.mat1 = material("M1"); });
 		foreach (var o in new[] { gate, button, ball }) box(o, Vector3.zero, Vector3.one, o == gate);
 		add<ColliderTrigger>(gate);
 		add<TouchableSimple>(button);
@@ -55,7 +57,8 @@ public class EffectTests
 		Assert.Equal(AnimatedSprite.FXElementState.WAITING_FX_START, sprite.state);
 		Input.touch(TouchPhase.Began, 512, 384);
 		Host.frames(16);
-		Assert.True(cell(sprite) == new Vector2(0.5f, 0.75f) && cell(once) == new Vector2(0.5f, 0.5f) && cell(loop) == new Vector2(0.25f, 0.75f));
+		Assert.True(cell(sprite) == new Vector2(0.5f, 0.75f) && cell(once) == new Vector2(0.5f, 0.5f) && cell(loop) == new Vector2(0.25f, 0));
+		Assert.Equal("M1", lamp.renderer.material.name);
 		Host.frames(10);
 		Assert.True(sprite.state == AnimatedSprite.FXElementState.DONE && !once.gameObject.activeSelf && jump.transform.childCount == 2 && GameObject.Find("Smoke"));
 		smoke.Stop();
@@ -73,6 +76,7 @@ public class EffectTests
 		var flash = add<FadeFlash>(mesh("Flash", null), f => f.colorFactor = 0.5f);
 		int showed = 0;
 		flash.onFadeShowed += () => showed++;
+		var gui = add<FadeFlash>(obj("GuiFlash"), f => f.gameObject.AddComponent<GUITexture>());
 		var music = make<FadeAudio>("Music");
 		var source = add<AudioSource>(music.gameObject);
 		var slide = make<FadeController>("Slide", f => { f.easeFactor = 1; f.restPosition = obj("Rest"); f.showPosition = obj("Show", null, v(10, 0, 0)); f.exitPosition = obj("Exit", null, v(10, 10, 0)); });
@@ -81,6 +85,7 @@ public class EffectTests
 		Host.frames(1);
 		glow.start(false, 0.5f, 0.8f);
 		flash.onStartFade();
+		gui.onStartFade();
 		music.start(true, 0.5f, 1);
 		slide.onStart();
 		blinker.onPlay();
@@ -90,9 +95,9 @@ public class EffectTests
 		Host.frames(6);
 		Assert.True(near(glow.renderer.material.GetColor("_TintColor").a, 0.4f) && near(source.volume, 0.5f) && spinner.label.text == "125");
 		Host.frames(4);
-		Assert.True(flash.renderer.material.color.a == 0.5f && showed == 1 && blinker.state == LabelBlinker.State.FADING_UP && near(blinker.label.alpha, 0.6f));
+		Assert.True(flash.renderer.material.color.a == 0.5f && gui.guiTexture.color.a == 1 && showed == 1 && blinker.state == LabelBlinker.State.FADING_UP && near(blinker.label.alpha, 0.6f));
 		Host.frames(36);
-		Assert.True(!flash.renderer.enabled && flash.renderer.material.color.a == 0 && slide.transform.position == Vector3.zero && spinner.label.text == "150");
+		Assert.True(!flash.renderer.enabled && flash.renderer.material.color.a == 0 && gui.guiTexture.color.a == 0 && slide.transform.position == Vector3.zero && spinner.label.text == "150");
 		Assert.Empty(Host.errors);
 	}
 
@@ -111,7 +116,7 @@ public class EffectTests
 		var coin = make<CoinFollow>("CoinFollow");
 		var fall = make<RandomFall>("Fall");
 		var shake = make<Shake>("Shake");
-		var spin = make<CoinSpinner>("Spin", c => c.totalTime = 0.17f);
+		var spin = make<CoinSpinner>("Spin", c => c.totalTime = 0.145f);
 		var selector = make<SelectorTest>("Selector", s => s.objectsList = new[] { obj("A"), obj("B"), obj("C", null, v(8, 4, 9)) });
 		var tween = make<TweenTest>("Tween");
 		GameObject pose = obj("Pose");
@@ -123,11 +128,12 @@ public class EffectTests
 		Host.frames(1);
 		shake.shake(0f);
 		Input.pressKey(KeyCode.L);
-		Host.frames(9);
+		Host.frames(3);
 		Vector3 shaken = shake.transform.position;
+		Host.frames(6);
 		Assert.True(spin.extraSpin && Application.targetFrameRate == 60);
 		Host.frames(1);
-		Assert.True(shaken != Vector3.zero && shaken == shake.transform.position && !spin.extraSpin);
+		Assert.True(shaken != Vector3.zero && shake.transform.position == Vector3.zero && !spin.extraSpin);
 		Assert.True(board.transform.forward == -cam.transform.forward && follower.transform.position == v(6, 7, 5) && coin.transform.position == v(0, 11, 0));
 		Assert.True(near(viewCam.rect.x + viewCam.rect.width / 2, 0.5f) && viewCam.orthographicSize == 2 * viewCam.rect.height && near(fall.transform.position.y, -3.3f));
 		Assert.True(uber.cylinder.transform.position == v(0, 0, 2) && uber.cylinder.transform.localScale == v(1, 2, 1));

@@ -49,6 +49,7 @@ public class TimelineTests
 		controller.reset();
 		Host.frames(40);
 		Assert.True(Game.log.Count == 4 && !steps.gameObject.activeSelf);
+		Assert.Null(controller.play("Missing", obj("Holder").transform));
 		Assert.Empty(Host.errors);
 	}
 
@@ -68,7 +69,7 @@ public class TimelineTests
 		var blinker = add<LabelBlinker>(label("Blink", null).gameObject);
 		Camera.main.transform.localPosition = Vector3.zero;
 		timeline("Objects",
-			on<ActionActivate>(0, a => { a.target = off; a.objectList = new[] { "On" }; }),
+			on<ActionActivate>(0, a => { a.target = off; a.objectList = new[] { "Inner", "On" }; }),
 			on<ActionActivateGO>(0.1f, a => a.goName = "Group"),
 			on<ActionChangeColor>(0, a => { a.target = lamp; a.color = Color.red; }),
 			on<ActionDeactivate>(0, a => a.target = x3),
