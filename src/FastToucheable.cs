@@ -1,6 +1,7 @@
 /*
  * Runs this object's Actions when a click or a new touch hits its collider. Update casts a ray
- * from the main camera through each press that began this frame. It tests only this object's
+ * from the main camera through each press that began this frame; a click counts only while no
+ * finger touches, since a touch is reported as a click too. It tests only this object's
  * collider, within RAY_CAST_DISTANCE units.
  */
 using UnityEngine;
