@@ -54,7 +54,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material sharedMaterial { get { return material; } }
 	}
 
 	public class MeshRenderer : Renderer { }
