@@ -51,7 +51,7 @@ public class FadeAudio : MonoBehaviour
 		if(maxFade == 0)
 			maxFade = _maxFade;
 		if(time == 0)
-			fadeTime = time;
+			fadeTime = float.Epsilon;
 		currentTime = 0;
 		
 	}
@@ -68,7 +68,7 @@ public class FadeAudio : MonoBehaviour
 	
 	private void runningBehaviour()
 	{
-		currentTime+= Time.deltaTime;
+		currentTime = Mathf.Min(currentTime + Time.deltaTime, fadeTime);
 
 		if(currentTime >= fadeTime)
 		{

@@ -51,7 +51,7 @@ public class FadeObject : MonoBehaviour
 	public void start(bool _isFadeIn,float time, float _maxFade)
 	{
 		isFadeIn = _isFadeIn;
-		fadeTime = time;
+		fadeTime = Mathf.Max(time, float.Epsilon);
 		state = State.RUNNING;
 		
 		// maxFade only takes the argument while it is still zero, so an Inspector value is kept.

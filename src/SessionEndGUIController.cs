@@ -203,7 +203,6 @@ public class SessionEndGUIController : GUIController {
 		 
 					WWW www = new WWW(url,form);
 					StartCoroutine(WaitForRequest(www));
-					resetHighScoreCongrats();
 				}
 	}
 
@@ -215,6 +214,7 @@ public class SessionEndGUIController : GUIController {
 	    if (www.error == null)
 	    {
 	        Debug.Log("WWW Ok!: " + www.data);
+	        resetHighScoreCongrats();
 	    } else {
 	        Debug.Log("WWW Error: "+ www.error);
 	    }   
