@@ -68,10 +68,11 @@ public class FadeAudio : MonoBehaviour
 	
 	private void runningBehaviour()
 	{
-		currentTime = Mathf.Min(currentTime + Time.deltaTime, fadeTime);
+		currentTime+= Time.deltaTime;
 
 		if(currentTime >= fadeTime)
 		{
+			currentTime = fadeTime;
 			state = State.IDLE;	
 		}
 		
