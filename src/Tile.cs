@@ -234,7 +234,7 @@ public class Tile : GameElement
         // Columns are 4 units apart, levels 12, rows 10, and the level's own height lifts every
         // level by 12 units. Example: location (1,0,3) with level.height 0 gives position (0, 0,
         // 30).
-        Vector3 tilePos = new Vector3(location.x * 4f - 4f, location.y * 12f + level.height * 12f, location.z * 10f);
+        Vector3 tilePos = new Vector3(location.x * Level.tileWidth - Level.tileWidth, location.y * Level.floorHeight + level.height * Level.floorHeight, location.z * Level.tileLenght);
         transform.position = tilePos;
     }
 
@@ -333,21 +333,21 @@ public class Tile : GameElement
         // The band index grows along z and jumps by difficultyIncreaseFactor per level. Example: z
         // 12, initOffset 0, y 1, factor 5 gives 17. With intervals of 10 and 20, that falls in
         // MID.
-        float x = location.z - initOffset + location.y * level.difficultyIncreaseFactor;
+        float bandIndex = location.z - initOffset + location.y * level.difficultyIncreaseFactor;
 
-        if(x >= 0 && x < level.easyInterval)
+        if(bandIndex >= 0 && bandIndex < level.easyInterval)
         {
             this.difficulty = Difficulty.EASY;
         }
-        else if (x >= level.easyInterval && x < level.midInterval)
+        else if (bandIndex >= level.easyInterval && bandIndex < level.midInterval)
         {
             this.difficulty = Difficulty.MID;
         }
-        else if (x >= level.midInterval && x < level.hardInterval)
+        else if (bandIndex >= level.midInterval && bandIndex < level.hardInterval)
         {
             this.difficulty = Difficulty.HARD;
         }
-        else if (x >= level.hardInterval)
+        else if (bandIndex >= level.hardInterval)
         {
             this.difficulty = Difficulty.VERY_HARD;
         }
@@ -567,10 +567,10 @@ public class Tile : GameElement
         }
         else
         {
-            string name = calculateTileNumber();
-            go = PoolController.Instance.getInstanceByName("Tiles", name);
+            string pieceName = calculateTileNumber();
+            go = PoolController.Instance.getInstanceByName("Tiles", pieceName);
 
-            if(name == "Tile00")
+            if(pieceName == "Tile00")
             {
                 // Range(0,2) returns 0 or 1, so the borderless floor piece is turned 180 degrees
                 // about the vertical axis half the time.
@@ -595,23 +595,23 @@ public class Tile : GameElement
     /// </summary>
     private string calculateTileNumber()
     {
-        int num = 0;
+        int tileNumber = 0;
 
         if(borders[1, 2])
-            num += 1;
+            tileNumber += 1;
 
         if (borders[2, 1])
-            num += 2;
+            tileNumber += 2;
 
         if (borders[1, 0])
-            num += 4;
+            tileNumber += 4;
 
         if (borders[0, 1])
-            num += 8;     
+            tileNumber += 8;     
 
         if(type == Type.FLOOR)
         {
-            switch (num)
+            switch (tileNumber)
             {
                 case 0:
                     return "Tile00";
@@ -652,7 +652,7 @@ public class Tile : GameElement
         // the empty name below.
         if (type == Type.RAMP1)
         {
-            switch (num)
+            switch (tileNumber)
             {
                 case 0:
                     return "Ramp1Tile00";
@@ -667,7 +667,7 @@ public class Tile : GameElement
 
         if (type == Type.RAMP2)
         {
-            switch (num)
+            switch (tileNumber)
             {
                 case 0:
                     return "Ramp2Tile00";
@@ -698,9 +698,9 @@ public class Tile : GameElement
     /// True when the tile above the previous one is not a floor and does not sit on a second ramp
     /// half.
     /// </summary>
-    private bool requireBorderHaedSectionStart(Tile prevTile)
+    private bool requireBorderHaedSectionStart(Tile prevUpperTile)
     {
-        return prevTile.lowerTile.type != Tile.Type.RAMP2 && prevTile != null && !(prevTile.type == Tile.Type.FLOOR);
+        return prevUpperTile.lowerTile.type != Tile.Type.RAMP2 && prevUpperTile != null && !(prevUpperTile.type == Tile.Type.FLOOR);
     }
 
     private bool requireBorderBottom(Tile nextTile)
@@ -709,10 +709,10 @@ public class Tile : GameElement
     }
 
 
-    private bool requireBorderBottomSectionEnd(Tile nextTile)
+    private bool requireBorderBottomSectionEnd(Tile nextLowerTile)
     {
 
-        return (nextTile.type == Tile.Type.HOLE);
+        return (nextLowerTile.type == Tile.Type.HOLE);
     }
 
     /// <summary>
@@ -754,15 +754,15 @@ public class Tile : GameElement
     /// Fills all nine cells, so computeBorders passes false to start from no borders. It also
     /// always marks the tile empty.
     /// </summary>
-    public void reset(bool isTrue = true)
+    public void reset(bool hasBorder = true)
     {
         isEmpty = true;
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < NUMBERS; i++)
         {
-            for (int j = 0; j < 3; j++)
+            for (int j = 0; j < NUMBERS; j++)
             {
-                borders[i, j] = isTrue;
+                borders[i, j] = hasBorder;
             }
         }
     }
