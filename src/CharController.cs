@@ -45,7 +45,7 @@ public class CharController : Controller
 	public static CharacterType CLOE = CharacterType.CLOE;
 	public static CharacterType KIET = CharacterType.KIET;
 	public static CharacterType FENZY = CharacterType.FENZY;
-	public CharacterType characterType = 0;
+	public CharacterType characterType = CharacterType.MARK;
 	public enum CharacterType
  	{
 		MARK, // must be 0
@@ -118,7 +118,7 @@ public class CharController : Controller
 	
 	private float currentTime = 0;
 	
-	private const float MIN_RUNNING_TIME = 0.3f;
+	private const float GIZMO_CENTER_OFFSET = 0.3f;
 	
 	/// <summary>
 	/// Velocity change from gravity for one fixed step. With gravity.y at -89 and a 0.02 s step it
@@ -160,12 +160,12 @@ public class CharController : Controller
 	public Vector3 upperGizmoColliderCenter
 	{		
 		// Offsets the gizmo center by 0.3 units along the runner's up axis.
-		get {return transform.position + transform.up * MIN_RUNNING_TIME;}
+		get {return transform.position + transform.up * GIZMO_CENTER_OFFSET;}
 	}
 
 	public Vector3 lowerGizmoColliderCenter
 	{
-		get {return transform.position - transform.up * MIN_RUNNING_TIME;}
+		get {return transform.position - transform.up * GIZMO_CENTER_OFFSET;}
 	}		
 
 	[HideInInspector]
@@ -845,7 +845,7 @@ public class CharController : Controller
 	{		
 		// The mask selects only the Default layer. The ray starts 1 unit above the position and
 		// reaches 2 units down, so ground up to 1 unit below the feet counts.
-		LayerMask ignoreMask = 1 << LayerMask.NameToLayer("Default");
+		LayerMask groundMask = 1 << LayerMask.NameToLayer("Default");
 		
 		Vector3 pos = transform.position + Vector3.up * COLLIDER_HEIGHT;
 		
@@ -853,7 +853,7 @@ public class CharController : Controller
 		
 		Ray ray = new Ray(pos, dir);
 		
-		if(Physics.Raycast(ray, rayCastLenght * 4, ignoreMask))
+		if(Physics.Raycast(ray, rayCastLenght * 4, groundMask))
 		{
 			return true;
 		}
@@ -931,8 +931,6 @@ public class CharController : Controller
 	public PowerUp hasPowerUp(PowerUp.Type type)
 	{
 		// Returns the first entry of the given type, or null when none matches.
-		PowerUp powerUp = null;
-		
 		for (int i = 0; i < powerUps.Count; i++)
 		{
 			if (powerUps[i].type == type)
@@ -940,7 +938,7 @@ public class CharController : Controller
 				return powerUps[i];
 			}
 		}
-		return powerUp;
+		return null;
 	}
 	
 	void OnDrawGizmos()

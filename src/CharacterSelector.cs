@@ -95,7 +95,7 @@ public class CharacterSelector : MonoBehaviour {
 	}
 	
 	public void moveToPrevChar(){
-		if((int) position == 0){
+		if(position == Position.MARK){
 			return;
 		}
 		

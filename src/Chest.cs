@@ -35,7 +35,7 @@ public class Chest : GameElement {
 				isHitByBall = true;
 			}else 
 			{
-				GameObject powerUpCrashEmitter = PoolController.Instance.getInstanceByName("FX", "PowerUpCrash", PoolController.Instance.transform, Vector3.zero);
+				PoolController.Instance.getInstanceByName("FX", "PowerUpCrash", PoolController.Instance.transform, Vector3.zero);
 				GameController.Instance.charController.onHitObstacle();
 			}
 
@@ -87,21 +87,21 @@ public class Chest : GameElement {
 
 	private void initializePowerUp(PowerUp.Type type) 
 	{
-		GameObject gameObject = null;
+		GameObject powerUpObject = null;
 		switch(type) 
 		{
 			case PowerUp.Type.SPEED:
-				gameObject = PoolController.Instance.getInstanceByName("PowerUps", "Speed", GameController.Instance.charController.currentMesh.transform, Vector3.zero);
+				powerUpObject = PoolController.Instance.getInstanceByName("PowerUps", "Speed", GameController.Instance.charController.currentMesh.transform, Vector3.zero);
 				break;
 			case PowerUp.Type.FILLER:
-				gameObject = PoolController.Instance.getInstanceByName("PowerUps", "Filler", GameController.Instance.charController.currentMesh.transform, Vector3.zero);
+				powerUpObject = PoolController.Instance.getInstanceByName("PowerUps", "Filler", GameController.Instance.charController.currentMesh.transform, Vector3.zero);
 				break;
 			case PowerUp.Type.MAGNET:
-				gameObject = PoolController.Instance.getInstanceByName("PowerUps", "Magnet", GameController.Instance.charController.currentMesh.transform, Vector3.zero);
+				powerUpObject = PoolController.Instance.getInstanceByName("PowerUps", "Magnet", GameController.Instance.charController.currentMesh.transform, Vector3.zero);
 				break;	
 		}
 		
-		PowerUp powerUp = gameObject.GetComponent<PowerUp>();
+		PowerUp powerUp = powerUpObject.GetComponent<PowerUp>();
 		GameController.Instance.charController.powerUps.Add(powerUp);
 	}
 }

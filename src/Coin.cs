@@ -155,6 +155,6 @@ public class Coin : GameElement {
 
 	private void setRotation() 
 	{
-		mesh.transform.localEulerAngles =new Vector3(90,base.transform.position.z*factor,0);
+		mesh.transform.localEulerAngles =new Vector3(90,transform.position.z*factor,0);
 	}
 }

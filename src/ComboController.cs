@@ -7,7 +7,7 @@ public class ComboController : Controller {
 	public int minCombo = 5;
 	
 	public float endComboTime = 3;
-	private float currentTime;
+	private float comboEndTime;
 	
 	public override void init(){
 		
@@ -18,7 +18,7 @@ public class ComboController : Controller {
 			return;
 		}
 		
-		if(currentTime < Time.timeSinceLevelLoad){
+		if(comboEndTime < Time.timeSinceLevelLoad){
 			onFail();
 		}
 	}
@@ -33,6 +33,6 @@ public class ComboController : Controller {
 	
 	public void addCoins(int amount){
 		comboCounter += amount;
-		currentTime = Time.timeSinceLevelLoad + endComboTime;
+		comboEndTime = Time.timeSinceLevelLoad + endComboTime;
 	}
 }
