@@ -13,8 +13,8 @@ public class Door : GameElement
 		{
 			GameController.Instance.playerController.addCoins(5);
 			
-			Timeline desmarche = ApplicationController.Instance.timelineController.play("TimelineOnDieDoor", null);
-			desmarche.transform.position = this.transform.position;
+			Timeline dieTimeline = ApplicationController.Instance.timelineController.play("TimelineOnDieDoor", null);
+			dieTimeline.transform.position = this.transform.position;
 		}
 		GameController.Instance.itemController.destroyItem(this);
 	}

@@ -231,11 +231,11 @@ public class Level : GameElement
 			addNewTile(l.x, l.y, l.z + index, pathData.tiles[i].type);
 		}
 		
-		int localIndex = pathData.tiles.Count / (Level.BLOCK_SIZE * Level.BLOCK_SIZE);
-		computeBorders(localIndex);
+		int rowCount = pathData.tiles.Count / (Level.BLOCK_SIZE * Level.BLOCK_SIZE);
+		computeBorders(rowCount);
 		
 		// Creates a sensor
-		addSensor(localIndex);
+		addSensor(rowCount);
 		
 		// Creates items
 		for(int i = 0; i < pathData.items.Count; i++)
