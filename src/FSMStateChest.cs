@@ -23,7 +23,7 @@ public class FSMStateChest : FSMState
 
 	public override void enter ()
 	{
-		type = (PowerUp.Type)UnityEngine.Random.Range (0, 3);
+		type = (PowerUp.Type)UnityEngine.Random.Range (0, (int) PowerUp.Type.COUNT);
 		initializePowerUp (); 
 		ApplicationController.Instance.onExitChest ();
 	}

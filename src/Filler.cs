@@ -20,7 +20,7 @@ public class Filler : PowerUp {
 
 	public override void reset() {
 		base.reset();
-		int charZ = (int)(GameController.Instance.charController.transform.position.z / 10f) + 2;
+		int charZ = (int)(GameController.Instance.charController.transform.position.z / Level.tileLenght) + 2;
 		initTile = GameController.Instance.level.firstTile;
 		while(initTile.location.z < charZ) {
 			initTile = initTile.nextTile;

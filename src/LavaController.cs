@@ -15,7 +15,7 @@ public class LavaController : Controller {
 	public override void update()
 	{
 		float posX = GameController.Instance.charController.transform.position.x;
-		float posY = (float)GameController.Instance.level.lastTile.height * Level.floorHeight + initPos.y;
+		float posY = GameController.Instance.level.lastTile.height * Level.floorHeight + initPos.y;
 		float posZ = GameController.Instance.charController.transform.position.z;
 		lava.transform.position = new Vector3(posX, posY, posZ);	
 	}	

@@ -20,12 +20,12 @@ public class ParametricWorld : MonoBehaviour
 		Vector3 lowerbound = new Vector3 (-tileWidth * 1.5f, 0, -tileLenght * 1.5f);
 		Gizmos.color = gizmoColor;
 		for (int i = 0; i < 3; ++i) {
-			Vector3 yOffset = Vector3.up * (float)i * floorHeight;
+			Vector3 yOffset = Vector3.up * i * floorHeight;
 			// Four lines per axis bound three cells; floors sit at y 0, 12 and 24 with the default
 			// floorHeight.
 			for (int j = 0; j <= 3; ++j) {
-				Vector3 xOffset = Vector3.right * (float)j * tileWidth;
-				Vector3 zOffset = Vector3.forward * (float)j * tileLenght;
+				Vector3 xOffset = Vector3.right * j * tileWidth;
+				Vector3 zOffset = Vector3.forward * j * tileLenght;
 				Gizmos.DrawLine (xOffset + lowerbound + yOffset, xOffset + (Vector3.forward * tileLenght * 3) + lowerbound + yOffset);
 				Gizmos.DrawLine (zOffset + lowerbound + yOffset, zOffset + (Vector3.right * tileWidth * 3) + lowerbound +yOffset);
 			}

@@ -114,7 +114,7 @@ public class SessionEndGUIController : GUIController {
 	}
 	
 	public void delayResetHighScoreCongrats() {
-		Timer cTimer = this.gameObject.AddComponent<Timer>() as Timer;
+		Timer cTimer = this.gameObject.AddComponent<Timer>();
 		cTimer.setup(.75f, resetHighScoreCongrats);
 	}
 	

@@ -46,8 +46,7 @@ public class Speed : PowerUp {
 		GameController.Instance.level.tileHoleMat.SetColor("_Color", Color.white);
 		GameController.Instance.charController.currentMesh.animation["run"].speed *= 2;
 		speedParticles = PoolController.Instance.getInstanceByName("PowerUps", "SpeedParticles").GetComponent<ParticleSystem>();
-		Vector3 pos = Vector3.zero;
-		pos = GameController.Instance.charController.transform.position;
+		Vector3 pos = GameController.Instance.charController.transform.position;
 		pos.x = 0;
 		speedParticles.transform.position = pos;
 		FollowAxis follower = speedParticles.GetComponent<FollowAxis>();

@@ -123,11 +123,11 @@ public class StageController : Controller
 
 				int repetitions = 4;
 
-				int totemPosition = (initialTile.location.z + (int)Mathf.Floor((int)distance/2)) + repetitions;
+				int totemPosition = (initialTile.location.z + (int)Mathf.Floor(distance/2)) + repetitions;
 
 				Tile t = level.getTile(1, 0, totemPosition);
 
-				totemController.OnAddTotem( ((MonoBehaviour)t).gameObject.transform.position  );
+				totemController.OnAddTotem( t.gameObject.transform.position  );
 
 				currentStage++;
     }

@@ -23,7 +23,7 @@ public class TimelineTester : MonoBehaviour {
         timelineController.update();
 
         if (Input.GetKeyDown(KeyCode.Alpha7)) {
-            Timeline tester = timelineController.play(timlineTesting, target); 
+            timelineController.play(timlineTesting, target); 
         }
 
 
