@@ -45,8 +45,8 @@ public static class EditorScene
 		d.triggers = new List<CustomPathTriggers>();
 		d.blocksNum = 1;
 		for (int z = 0; z < 3; z++)
-			for (int y = 0; y < 3; y++)
-				for (int x = 0; x < 3; x++)
+			for (int y = 0; y < Level.BLOCK_SIZE; y++)
+				for (int x = 0; x < Level.BLOCK_SIZE; x++)
 				{
 					bool centre = x == 1;
 					Tile.Type type = y == 0 ? (centre && z == 0 ? Tile.Type.RAMP1 : centre && z == 1 ? Tile.Type.RAMP2 : Tile.Type.FLOOR) : y == 1 && centre && z == 2 ? Tile.Type.FLOOR : Tile.Type.HOLE;

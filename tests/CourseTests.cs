@@ -33,8 +33,8 @@ public class CourseTests
 		d.triggers = new List<CustomPathTriggers>();
 		string[] zs = rows.Split(',');
 		for (int z = 0; z < zs.Length; z++)
-			for (int y = 0; y < 3; y++)
-				for (int x = 0; x < 3; x++)
+			for (int y = 0; y < Level.BLOCK_SIZE; y++)
+				for (int x = 0; x < Level.BLOCK_SIZE; x++)
 				{
 					string[] ys = zs[z].Split('/');
 					d.tiles.Add(new CustomPathTile(x, y, z0 + z, (Tile.Type)"FH12R".IndexOf(y < ys.Length ? ys[y][x] : 'H')));

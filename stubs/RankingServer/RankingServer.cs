@@ -58,9 +58,9 @@ public sealed class RankingServer : IDisposable
 		NameValueCollection form = System.Web.HttpUtility.ParseQueryString(body);
 		lock (forms) forms.Add(form);
 		if (log != null) log("RankingServer: " + context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + body);
-		byte[] text = Encoding.UTF8.GetBytes("OK");
+		byte[] reply = Encoding.UTF8.GetBytes("OK");
 		context.Response.ContentType = "text/plain; charset=utf-8";
-		context.Response.OutputStream.Write(text, 0, text.Length);
+		context.Response.OutputStream.Write(reply, 0, reply.Length);
 		context.Response.Close();
 	}
 
